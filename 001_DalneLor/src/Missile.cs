@@ -1,0 +1,66 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Media;
+using BelvoMex;
+using BelvoMex.Game2D;
+using BelvoMex.Game2D.Platformer;
+
+namespace DalneLor {
+    /// <summary>
+    /// A missile shot with up to two drone copies beside it. Visible covers the centre shot;
+    /// Visible2[0] and Visible2[1] cover the left and right drone shots, which share this position
+    /// plus or minus droneOffset.
+    /// </summary>
+    public class Missile : Weapon {
+        public Vector2 droneOffset;
+
+        public Missile(CalnoNorGame game, GameObj2D gameObj2D, Vector2 pos)
+            : base(game, gameObj2D, pos) {
+                droneOffset = new Vector2(50, 0);
+                speed = new Vector2(0, 8);
+        }
+
+        /// <summary>
+        /// Each of the three shots is tested on its own, and only a shot that is still visible can
+        /// hit. A shot that hits is switched off, so one missile can strike up to three targets,
+        /// one per shot.
+        /// </summary>
+        public override bool collidedSquare(Vector2 otherElPos, Vector2 otherElSize) {
+            bool colTest = Visible && gameObj2D.collidedSquare(this.pos, otherElPos, otherElSize);
+            bool colTest2 = Visible2[0] && gameObj2D.collidedSquare(this.pos - droneOffset, otherElPos, otherElSize);
+            bool colTest3 = Visible2[1] && gameObj2D.collidedSquare(this.pos + droneOffset, otherElPos, otherElSize);
+            if (colTest) Visible = false;
+            if (colTest2) Visible2[0] = false;
+            if (colTest3) Visible2[1] = false;
+            // The whole missile is hidden only once all three shots are spent.
+            if ((!Visible && !Visible2[0] && !Visible2[1])) Hide();
+            if (colTest || colTest2) return true;
+            return (colTest3);
+        }
+
+        /// <summary>
+        /// The missile climbs speed.Y units each update (8 by default). Once it is more than 800
+        /// units above the player, it and both drone shots are retired together.
+        /// </summary>
+        public override void Update(PlatformerPlayer player_el) {
+            pos.Y -= speed.Y;
+            if (pos.Y < player_el.pos.Y - 800) {
+                Visible2[0] = false;
+                Visible2[1] = false;
+                Hide();
+            }
+            base.Update(player_el);
+        }
+
+        /// <summary>
+        /// The drone shots are drawn with the camera shifted by droneOffset, so they land 50 units
+        /// to either side of the centre shot, matching the collision offsets. The centre shot is
+        /// always drawn, and the base Draw is assumed to respect Visible.
+        /// </summary>
+        public override void Draw(Vector2 cam) {
+            if (Visible2[0]) base.Draw(cam + droneOffset);
+            if (Visible2[1]) base.Draw(cam - droneOffset);
+            base.Draw(cam);
+        }
+    }
+}
