@@ -1,4 +1,5 @@
 using System;
+using BelvoMex;
 using BelvoMex.Game2D;
 using BelvoMex.Game2D.Particles;
 using Microsoft.Xna.Framework;

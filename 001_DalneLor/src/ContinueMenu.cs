@@ -3,7 +3,7 @@ namespace DalneLor
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
-    using BelvoMex.Effect;
+    using BelvoMex;
     using BelvoMex.Game2D;
     using BelvoMex.Menu;
 

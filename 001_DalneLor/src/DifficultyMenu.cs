@@ -23,7 +23,7 @@ namespace DalneLor {
                 Obj("WorldElements\\ani_block_white5", 1, 20, 1, 2);
                 PlatEl(-5, 5, -5, 10, 30, 5, 30, 10);
                 Obj("WorldElements\\ani_block_white4", 1, 20, 1, 2);
-                PlatEl(0, 10, 26, 10);
+                PlatEl(new int[] { 0, 10, 26, 10 });
                 Obj("WorldElements\\ani_block_white10", 1, 20, 1, 2);
                 PlatEl(-5, 0, 5, 0, 15, 0, 25, 0, 0, 5, 20, 5, 10, 10);
                 // The last argument is the collision result the portal reports, so -8 to -13 map

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Video;
 using BelvoMex;
 using BelvoMex.Game2D;
 using BelvoMex.Menu;
@@ -35,7 +34,7 @@ namespace DalneLor
 
 
             // Definiton of starting land, x values are in tiles
-            Obj("WorldElements\\ani_block_red10", 1, 20f, 1, 2);
+            Obj("WorldElements\\ani_block_red10", 1, 20, 1, 2);
             // Calls without a section number appear to place the starting land; later calls add a
             // trailing section index 0 to 5.
             PlatEl(new int[] { -5, 0, 5, 0, 15, 0, 25, 0, 0, 5, 20, 5 });

@@ -7,9 +7,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using BelvoMex;
 using BelvoMex.Game2D;
-using BelvoMex.UniText;
-using BelvoMex.Enemies;
-using BelvoMex.Handlers;
 
 namespace DalneLor
 {

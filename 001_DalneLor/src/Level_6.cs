@@ -1,8 +1,6 @@
 using BelvoMex;
 using BelvoMex.Game2D;
-using BelvoMex.Game2D.Collision;
 using BelvoMex.Game2D.Platformer;
-using BelvoMex.Storage;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Video;
 using BelvoMex;
 using BelvoMex.Game2D;
 using BelvoMex.Menu;

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Video;
 using BelvoMex;
 using BelvoMex.Game2D;
 using BelvoMex.Menu;
@@ -35,26 +34,26 @@ namespace DalneLor
             GameObj2D checkBox = new GameObj2D(game, "OptionsMenu\\CheckBox");
 
             //SOUND OPTIONS
-            Obj("OptionsMenu\\music_volume", 1, 8f, 1, 1);
+            Obj("OptionsMenu\\music_volume", 1, 8, 1, 1);
             // Each MenuEl takes the graphic from the Obj call just before it; the empty string
             // seems to mark a control row, not a button.
             MenuEl(game, "");
             AddSlider(game, slider, 0, 1, new Vector2(82, 55), new Vector2(294, 55));
             AddCheckBox(game, checkBox, new Vector2(17, 54)); //Music in
 
-            Obj("OptionsMenu\\fx_volume", 1, 8f, 1, 1);
+            Obj("OptionsMenu\\fx_volume", 1, 8, 1, 1);
             MenuEl(game, "");
             AddSlider(game, slider, 0, 1, new Vector2(82, 55), new Vector2(294, 55));
             AddCheckBox(game, checkBox, new Vector2(17, 54)); //Fx in
 
             //RUMBLE OPTIONS
-            Obj("OptionsMenu\\tips", 1, 8f, 1, 1);
+            Obj("OptionsMenu\\tips", 1, 8, 1, 1);
             // Uses the tips image, but index 2 drives rumble in the code below.
             MenuEl(game, "");
 
             AddCheckBox(game, checkBox, new Vector2(17, 15)); //Rumble in
 
-            Obj("OptionsMenu\\visualizations", 1, 8f, 1, 1);
+            Obj("OptionsMenu\\visualizations", 1, 8, 1, 1);
             MenuEl(game, "");
 
             // Element 3 sets tipsDisabled below even though its image is the visualizations one.
@@ -68,7 +67,7 @@ namespace DalneLor
             addMenuAnimation(MenuAnimationSet.MenuJmpInKing, new Vector2(0, 9), new Vector2(0, 14), 1, 2);
 
             //Options Buttons
-            Obj("OptionsMenu\\optionsbutton-accomplishments", 1, 15f, 1, 1); //Accomplishments
+            Obj("OptionsMenu\\optionsbutton-accomplishments", 1, 15, 1, 1); //Accomplishments
             MenuEl(game, "accomplishments");
 
             //Setting Up Initial Values

@@ -9,11 +9,6 @@ using Microsoft.Xna.Framework.Media;
 using BelvoMex;
 using BelvoMex.Menu;
 using BelvoMex.Game2D;
-using BelvoMex.UniText;
-using BelvoMex.Enemies;
-using BelvoMex.Collisions;
-using BelvoMex.Geometry;
-using BelvoMex.Handlers;
 
 namespace DalneLor
 {

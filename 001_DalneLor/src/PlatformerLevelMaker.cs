@@ -242,7 +242,7 @@ namespace DalneLor
         }
 
 
-        protected void PlatEl(int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void PlatEl(int x, int y, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             // Uses the most recently added object template, so an Obj or LabelObj call must come
             // before this.
@@ -308,7 +308,7 @@ namespace DalneLor
             PlatEl(new PlatformerWorldElement(calnoNor, spikeboxObj), x, y);
         }
 
-        protected void PlatSpikes(int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void PlatSpikes(int x, int y, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             PlatEl(new Spikes(calnoNor, spikeObj), x, y, armadaNumTrigger, armadaKillsTrigger);
             PlatEl(new PlatformerWorldElement(calnoNor, spikeboxObj), x, y, armadaNumTrigger, armadaKillsTrigger);
@@ -334,7 +334,7 @@ namespace DalneLor
             PlatEl(new ParalyzerGlow(calnoNor, ParalyzerGlowR), x + w, y);
         }
 
-        protected void PlatParalyzer(int x, int y, int w, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void PlatParalyzer(int x, int y, int w, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             PlatEl(new PlatformerWorldElement(calnoNor, ParalyzerObj_L), x, y, armadaNumTrigger, armadaKillsTrigger);
             PlatEl(new PlatformerWorldElement(calnoNor, ParalyzerObj_R), x + w + 1, y, armadaNumTrigger, armadaKillsTrigger);
@@ -366,7 +366,7 @@ namespace DalneLor
             PlatEl(new ParalyzerGlow(calnoNor, ParalyzerGlowT), x, y + h);
         }
 
-        protected void VPlatParalyzer(int x, int y, int h, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void VPlatParalyzer(int x, int y, int h, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             PlatEl(new PlatformerWorldElement(calnoNor, ParalyzerObj_B), x, y, armadaNumTrigger, armadaKillsTrigger);
             PlatEl(new PlatformerWorldElement(calnoNor, ParalyzerObj_T), x, y + h + 2, armadaNumTrigger, armadaKillsTrigger);
@@ -380,7 +380,7 @@ namespace DalneLor
             PlatEl(new ParalyzerGlow(calnoNor, ParalyzerGlowT), x, y + h, armadaNumTrigger, armadaKillsTrigger);
         }
 
-        protected void FireballShooterR(int y, int armadaNumTrigger, int ArmadaKillsTrigger)
+        protected void FireballShooterR(int y, int armadaNumTrigger, int ArmadaKillsTrigger = 0)
         {
             // The shooter is pinned at grid column -5, one row above its fireball at column 0. The
             // fireball's move script travels 1150 pixels right and then back.
@@ -388,7 +388,7 @@ namespace DalneLor
             PlatEl(new PlatformerWorldElement(calnoNor, FireballRObj), 0, y, armadaNumTrigger, ArmadaKillsTrigger);
         }
 
-        protected void FireballShooterL(int y, int armadaNumTrigger, int ArmadaKillsTrigger)
+        protected void FireballShooterL(int y, int armadaNumTrigger, int ArmadaKillsTrigger = 0)
         {
             // Mirror of FireballShooterR, with the shooter at column 30 and the fireball starting
             // one cell left of it.
@@ -411,7 +411,7 @@ namespace DalneLor
             el[els - 1].color = Color.White * 0.5f;
         }
 
-        protected void VanishingPlat(int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void VanishingPlat(int x, int y, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             if (calnoNor.player[0].diff == 0 || calnoNor.player[0].diff == 3)
             {
@@ -441,13 +441,13 @@ namespace DalneLor
             el[els - 1].conveyor = 2;
         }
 
-        protected void BlowerPlatL(int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void BlowerPlatL(int x, int y, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             PlatEl(new PlatformerWorldElement(calnoNor, obj[objs - 1]), x, y, armadaNumTrigger, armadaKillsTrigger);
             el[els - 1].conveyor = -2;
         }
 
-        protected void BlowerPlatRWithEmitter(int x, int y, int width, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void BlowerPlatRWithEmitter(int x, int y, int width, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             PlatEl(new PlatformerWorldElement(calnoNor, obj[objs - 1]), x, y, armadaNumTrigger, armadaKillsTrigger);
             el[els - 1].conveyor = 2;
@@ -461,7 +461,7 @@ namespace DalneLor
             el[els - 1].particleEmitter[0].setLife((width + 1) * 32 / 5, (width + 1) * 32 / 5);
         }
 
-        protected void BlowerPlatLWithEmitter(int x, int y, int width, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void BlowerPlatLWithEmitter(int x, int y, int width, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             PlatEl(new PlatformerWorldElement(calnoNor, obj[objs - 1]), x, y, armadaNumTrigger, armadaKillsTrigger);
             el[els - 1].conveyor = -2;
@@ -471,7 +471,7 @@ namespace DalneLor
             el[els - 1].particleEmitter[0].setLife((width + 1) * 32 / 5, (width + 1) * 32 / 5);
         }
 
-        protected void FallBallR(int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void FallBallR(int x, int y, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             PlatEl(new PlatformerWorldElement(calnoNor, fallBallEmitterObj), x, y, armadaNumTrigger, armadaKillsTrigger);
             PlatEl(new FallBall(calnoNor, fallBallRObj, 3), x, y, armadaNumTrigger, armadaKillsTrigger);
@@ -480,7 +480,7 @@ namespace DalneLor
             el[els - 1].pos += new Vector2(8, 8);
         }
 
-        protected void FallBallL(int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void FallBallL(int x, int y, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             PlatEl(new PlatformerWorldElement(calnoNor, fallBallEmitterObj), x, y, armadaNumTrigger, armadaKillsTrigger);
             PlatEl(new FallBall(calnoNor, fallBallLObj, -3), x, y, armadaNumTrigger, armadaKillsTrigger);
@@ -499,7 +499,7 @@ namespace DalneLor
             totalDiamonds++;
         }
 
-        protected void DiamondString(string str, int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void DiamondString(string str, int x, int y, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             // Sets the cursor used by the two-argument overload; each call then moves down one
             // row.
@@ -508,7 +508,7 @@ namespace DalneLor
             DiamondString(str, armadaNumTrigger, armadaKillsTrigger);
         }
 
-        protected void DiamondString(string str, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void DiamondString(string str, int armadaNumTrigger = 0, int armadaKillsTrigger = 0)
         {
             for (int i = 0; i < str.Length; i++)
             {
@@ -524,7 +524,7 @@ namespace DalneLor
             diamondy--;
         }
 
-        protected void PlatPowerUp(PowerUp powerUp, int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        protected void PlatPowerUp(PowerUp powerUp, int x, int y, int armadaNumTrigger = 0, int armadaKillsTrigger = 0)
         {
             // The enum value indexes powerUpObj, so it must stay within 0 to 4. The matching
             // colResult for each power-up is -100 - index.
@@ -538,7 +538,7 @@ namespace DalneLor
             PlatEl(x, y);
         }
 
-        protected void PlatSafetyNet(int y, bool easyOnly)
+        protected void PlatSafetyNet(int y, bool easyOnly = false)
         {
             // Difficulties 2 and 5 never get a safety net. When easyOnly is set, only difficulties
             // 0 and 3 get one.
@@ -568,7 +568,7 @@ namespace DalneLor
             PlatEl(x + 1, y + 1);
         }
 
-        public void addPortal(int x, int y, int armadaNumTrigger, int armadaKillsTrigger)
+        public void addPortal(int x, int y, int armadaNumTrigger, int armadaKillsTrigger = 0)
         {
             Obj("WorldElements\\ani_exitDoor", 4, 1, 0, 10);
             obj[objs - 1].collisionType = CollisionType2D.Solid;

@@ -6,12 +6,11 @@ namespace DalneLor
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
     using Microsoft.Xna.Framework.Media;
-    using Microsoft.Xna.Framework.Net;
     using Microsoft.Xna.Framework.Storage;
     using Microsoft.Xna.Framework.GamerServices;
     using BelvoMex.Game2D;
     using BelvoMex.Game2D.Platformer;
-    using BelvoMex.Effect;
+    using BelvoMex;
     using BelvoMex.Menu;
     #endregion
 

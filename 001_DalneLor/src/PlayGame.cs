@@ -141,7 +141,7 @@ namespace DalneLor
                             level.Dispose();
                             this.Exit();
                         }
-                        else if (levelp.levelExitType == LevelExitType.nextLevel)
+                        else if (levelp.levelExitType == LevelExitType.NextLevel)
                         {
                             // Called before the practice check, so a level passed in practice
                             // still counts as beaten.

@@ -8,11 +8,10 @@ namespace DalneLor
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
     using Microsoft.Xna.Framework.Media;
-    using Microsoft.Xna.Framework.Net;
     using Microsoft.Xna.Framework.Storage;
     using BelvoMex.Game2D;
     using BelvoMex.Game2D.Platformer;
-    using BelvoMex.Effect;
+    using BelvoMex;
     #endregion
 
     //minion ship that drops down stops at bottom and moves around

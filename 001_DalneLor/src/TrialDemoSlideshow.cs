@@ -6,11 +6,9 @@ namespace DalneLor
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
     using Microsoft.Xna.Framework.Media;
-    using Microsoft.Xna.Framework.Net;
     using Microsoft.Xna.Framework.Storage;
     using BelvoMex.Game2D;
     using BelvoMex.Game2D.Platformer;
-    using BelvoMex.Effect;
     using BelvoMex.SlideShow;
     using BelvoMex;
     #endregion

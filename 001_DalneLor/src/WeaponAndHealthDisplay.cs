@@ -169,7 +169,7 @@ namespace DalneLor
 
             // Drawing of the weapons icons and stuff
 
-            if (weaponType != WeaponType.None)
+            if (weaponType != WeaponType.Missile)
             {
             
                 // Adding pos makes the icon and text slide in with the panel.

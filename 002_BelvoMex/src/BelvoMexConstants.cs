@@ -16,11 +16,33 @@ namespace BelvoMex
     public enum ControlType { fps, fourway, eightway, eightstrafe, leftside, rightside, leftfly, rightfly, keyturn, maze, grid, gridstrafe, mousecam, smart, custom };
 
     //2D
-    public enum CollisionType2D { none, square };
-    public enum CollisionAffects { playerOnly, nonPlayerOnly, playerAndNonPlayer };
+    public enum CollisionType2D { none, square, Solid = square, SOLID = square, NONSOLID = none, noneCollisionScanResult = none };
+    public enum CollisionAffects { playerOnly, nonPlayerOnly, playerAndNonPlayer, NoGravity };
+    public enum TextJustify { zero, left, center, right, Left = left, Center = center, Right = right };
 
     public enum AIType { none, patrol };
     public enum ButtonPress { None, Left, Right, Up, Down, Select, Cancel, X, Y };
 
     public enum AddMode { obj, element };
+
+    //Menus
+    public enum MenuPosition { absolute, relative };
+    public enum MenuOriginX { left, center, right };
+    public enum MenuOriginY { top, center, bottom };
+    public enum MenuSpacing { absolute, staticSpaced, dynamicSpaced };
+    public enum MenuScrollType { none, screenBoundary, selectedInCenter, upDown };
+
+    /// <summary>
+    /// A menu element's animation frame sets, in the order Menu adds them after the element's own
+    /// default set (none); the games' names stand for the same sets.
+    /// </summary>
+    public enum MenuAnimationSet
+    {
+        none, spawn, finalize, select, deselect, chosen, dismissed, total,
+        GoOn = select, GoOff = deselect, HighLight = chosen, GoToLight = dismissed,
+        MenuJmpInX = select, MenuJmpOutX = deselect, MenuJmpOutKing = chosen, MenuJmpInKing = dismissed,
+        moveDown = select, moveUp = deselect
+    };
+
+    public enum SlideShowPosition { centered, fullScreen, random };
 }

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using System.Xml.Serialization.Configuration;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;

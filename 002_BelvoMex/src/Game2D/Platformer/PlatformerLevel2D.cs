@@ -201,7 +201,7 @@ namespace BelvoMex.Game2D.Platformer {
             }
         }
 
-        public virtual void PlatEl(int[] loc) {
+        public virtual void PlatEl(params int[] loc) {
             for (int i = 0; i < loc.Length; i += 2) {
                 PlatEl(loc[i], loc[i + 1]);
             }

@@ -38,7 +38,7 @@ namespace BelvoMex.Game2D.TopDown
                     if (retel == -1)
                         retel = i;
 
-                    if (el[i].collisionType != GameElement2D.CollisionType.NONE)
+                    if (el[i].collisionType != CollisionType2D.none)
                     {                        
                         // Slide along walls: keep the faster axis and undo only the other one when
                         // that clears the hit; if neither clears it, restore the last position and
