@@ -52,7 +52,7 @@ namespace DalneLor
 
             // Later groups switch to smaller block sprites; moving a PlatEl call across an Obj
             // call changes its sprite.
-            Obj("worldElements\\ani_block_orange5", 1, 20, 1, 2);
+            Obj("WorldElements\\ani_block_orange5", 1, 20, 1, 2);
             // Array coordinates come in x, y pairs, so this array places two blocks, at (6, 10)
             // and at (19, 10).
             PlatEl(new int[] { 6, 10, 19, 10 }, 0, 75);//7.5
@@ -71,7 +71,7 @@ namespace DalneLor
             PlatEl(12, 139, 3, 15);//3
             PlatEl(new int[] { 16, 143, 22, 147, 21, 155, 17, 159 }, 3);//3
 
-            Obj("worldElements\\ani_block_orange4", 1, 20, 1, 2);
+            Obj("WorldElements\\ani_block_orange4", 1, 20, 1, 2);
             PlatEl(new int[] { 11, 20, 15, 20 }, 0, 25);
             PlatEl(new int[] { 11, 29, 7, 33, 3, 37, 0, 41 }, 0); //0
             PlatEl(new int[] { 2, 46, 6, 46 }, 1, 80);
@@ -91,7 +91,7 @@ namespace DalneLor
 
 
 
-            Obj("worldElements\\ani_block_orange3", 1, 20, 1, 2);
+            Obj("WorldElements\\ani_block_orange3", 1, 20, 1, 2);
             PlatEl(new int[] { 10, 25, 13, 25 }, 0); //0
             PlatEl(new int[] { 0, 13, 27, 13 }, 0, 25); //0
             PlatEl(new int[] { 9, 77, 12, 77 }, 1);

@@ -26,7 +26,7 @@ namespace DalneLor
             this.bgbakr = new FadingPanel(calnoNor, Game.Content.Load<Texture2D>("TitleScreen\\bg_titleBakR"), 0f, 0f, 1280f, 720f, 0f, 0.01f, new Vector2(640f, 0f));
             this.bglogo = new FadingPanel(calnoNor, Game.Content.Load<Texture2D>("TitleScreen\\bg_titleLogo"), 0f, 0f, 1280f, 720f, 0f, 0.01f, new Vector2(0f, -300f));
             this.bglogo2 = new FadingPanel(calnoNor, Game.Content.Load<Texture2D>("TitleScreen\\bg_titleLogo2"), 0f, 0f, 1280f, 720f, 0f, 0.01f, new Vector2(0f, 300f));
-            this.pressA = Game.Content.Load<Texture2D>("Titlescreen\\spr_pressA");
+            this.pressA = Game.Content.Load<Texture2D>("TitleScreen\\spr_pressA");
             // Players are cleared so the next controller to press joins as player one.
             calnoNor.deleteAllPlayers();
         }
