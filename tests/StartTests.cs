@@ -1,0 +1,26 @@
+using DalneLor;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void LogoThenTitleThenMainMenuWithHighScoresFromStorage()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MenuScreens menu = h.ToMainMenu();
+                Assert.True(h.game.player[0].active);
+                Assert.NotNull(h.game.storageHandler.Device);
+                Assert.NotNull(h.game.highScoreList);
+                Assert.True(h.game.player[0].saveGameDisabled);
+
+                // Back on the main menu returns to the title.
+                h.Press(2, Keys.Back);
+                h.StepUntil(() => h.ActiveScene is TitleScreen);
+            }
+        }
+    }
+}
