@@ -16,7 +16,9 @@ namespace BelvoMex
     public enum ControlType { fps, fourway, eightway, eightstrafe, leftside, rightside, leftfly, rightfly, keyturn, maze, grid, gridstrafe, mousecam, smart, custom };
 
     //2D
-    public enum CollisionType2D { none, square, Solid = square, SOLID = square, NONSOLID = none, noneCollisionScanResult = none };
+    // Solid marks the pickups, hazards, effects and portals that report a colResult but are passed
+    // through (their glows and beams would otherwise wall off the diamonds); SOLID blocks like square.
+    public enum CollisionType2D { none, square, SOLID = square, Solid = none, NONSOLID = none, noneCollisionScanResult = none };
     public enum CollisionAffects { playerOnly, nonPlayerOnly, playerAndNonPlayer, NoGravity };
     public enum TextJustify { zero, left, center, right, Left = left, Center = center, Right = right };
 
