@@ -589,6 +589,7 @@ namespace BelvoMex.Game3D
                 {
                     foreach (ParticleEmitter3D part in particleEmitter)
                     {
+                        part.Draw(calnoNor, pos, cam.lookTo + cam.lookFromOffset);
                     }
                 }
 

@@ -10,8 +10,9 @@ using Microsoft.Xna.Framework.Media;
 namespace BelvoMex.Game3D.Particles
 {
     /// <summary>
-    /// Holds the settings that new particles are randomised within. Update and Draw here are empty
-    /// hooks for subclasses.
+    /// Holds the settings that new particles are randomised within, emits and moves them in Update
+    /// and draws them as sprites through the scene camera's view in Draw; subclasses may override
+    /// both. Trails are set up here but not drawn.
     /// </summary>
     public class ParticleEmitter3D
     {
@@ -259,12 +260,62 @@ namespace BelvoMex.Game3D.Particles
         	this.trailAlpha = trailAlpha;
         }
         
+        /// <summary>
+        /// As in ParticleEmitter2D: after each random delay a cluster is emitted at pos (a
+        /// maxNumOfParticles of 0 emits without limit, and new particles overwrite the oldest once
+        /// maxNumOfParticlesOnScreen are out), then every particle moves one step.
+        /// </summary>
         public virtual void Update(Vector3 pos)
         {
+            if ((totalPars < maxNumOfParticles) || (maxNumOfParticles == 0))
+            {
+                delaycounter--;
+                if (delaycounter < 1)
+                {
+                    for (int p = 0; p < rn.Next(minParticleClusterSize, maxParticleClusterSize) && ((totalPars < maxNumOfParticles) || (maxNumOfParticles == 0)); p++)
+                    {
+                        totalPars++;
+                        par[pars++] = new Particle3DBasic(tex, pos, followEmitter, terminalDropSpeed, gravity,
+                                                          minLifeOfParticle, maxLifeOfParticle,
+                                                          minFadeInSpeed, maxFadeInSpeed, minFadeOutSpeed, maxFadeOutSpeed, destroyWhenFaded,
+                                                          minSpeed, maxSpeed, terminalSpeed, minDirection, maxDirection,
+                                                          minAcceleration, maxAcceleration, destroyWhenStopped,
+                                                          minRotateSpeed, maxRotateSpeed, minScale, maxScale,
+                                                          emitterOffset, emitterSize, rn);
+                        if (pars >= maxNumOfParticlesOnScreen) { pars = 0; }
+                    }
+                    delaycounter = rn.Next(minDelay, maxDelay);
+                }
+            }
+
+            for (int q = 0; q < maxNumOfParticlesOnScreen; q++)
+            {
+                if (par[q] != null) { par[q].Update(); }
+            }
         }
         
+        /// <summary>
+        /// Draws each live particle centred where the view that the scene's Camera3D gave the game's
+        /// effect projects it (a following particle is stored relative to pos); cam, the camera's
+        /// eye, is already in that view. As in ParticleEmitter2D, destroyed becomes true once no
+        /// particle is left, and after that nothing more is drawn.
+        /// </summary>
         public virtual void Draw(CalnoNorGame game, Vector3 pos, Vector3 cam)
         {
+            if (!destroyed)
+            {
+                destroyed = true;
+                for (int e = 0; e < maxNumOfParticlesOnScreen; e++)
+                {
+                    if ((par[e] != null) && (!par[e].destroyed))
+                    {
+                        destroyed = false;
+                        Vector3 v = game.device.Viewport.Project((par[e].followEmitter) ? pos + par[e].pos : par[e].pos, game.effect.Projection, game.effect.View, Matrix.Identity);
+                        (additive ? game.additiveBatch : game.alphaBatch).Draw(par[e].tex, new Vector2(v.X, v.Y), null, Color.White * par[e].alpha, par[e].rotation,
+                            new Vector2(par[e].tex.Width, par[e].tex.Height) * 0.5f, par[e].scale * game.screenScalerTextureToPhysical, SpriteEffects.None, 0);
+                    }
+                }
+            }
         }
     }
 }
