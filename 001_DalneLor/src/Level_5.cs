@@ -37,17 +37,17 @@ namespace DalneLor
             // From here on the block graphic selected by the last Obj call is reused until the
             // next Obj call, so the order of Obj and PlatEl calls decides which sprite each
             // platform gets.
-            PlatEl(new int[] { 0, 25, 9, 41 }, 0);
+            PlatEl(new int[] { 0, 25, 9, 41 }, 0, 0);
 
-            PlatEl(new int[] { 0, 61, 20, 77 }, 1);//1
+            PlatEl(new int[] { 0, 61, 20, 77 }, 1, 0);//1
 
             PlatEl(10, 97, 2, 20);//2
-            PlatEl(new int[] { 0, 102, 20, 102 }, 2);
+            PlatEl(new int[] { 0, 102, 20, 102 }, 2, 0);
             // The four-argument overload seems to take a position plus two more values, unlike the
             // array form that lists x, y pairs.
             PlatEl(8, 124, 3, 75);
 
-            PlatEl(new int[] { 10, 179, 20, 179 }, 4);//4
+            PlatEl(new int[] { 10, 179, 20, 179 }, 4, 0);//4
 
 
             // Later groups switch to smaller block sprites; moving a PlatEl call across an Obj
@@ -64,16 +64,16 @@ namespace DalneLor
             PlatEl(new int[] { 5, 65, 15, 65, 25, 65,
                         0, 69, 10, 69, 20, 69,
                         5, 73, 15, 73, 25, 73,
-                        0, 77, 15, 77}, 1);//1
+                        0, 77, 15, 77}, 1, 0);//1
 
             PlatEl(new int[] { 4, 92, 21, 92 }, 2, 40);//2
 
             PlatEl(12, 139, 3, 15);//3
-            PlatEl(new int[] { 16, 143, 22, 147, 21, 155, 17, 159 }, 3);//3
+            PlatEl(new int[] { 16, 143, 22, 147, 21, 155, 17, 159 }, 3, 0);//3
 
             Obj("WorldElements\\ani_block_orange4", 1, 20, 1, 2);
             PlatEl(new int[] { 11, 20, 15, 20 }, 0, 25);
-            PlatEl(new int[] { 11, 29, 7, 33, 3, 37, 0, 41 }, 0); //0
+            PlatEl(new int[] { 11, 29, 7, 33, 3, 37, 0, 41 }, 0, 0); //0
             PlatEl(new int[] { 2, 46, 6, 46 }, 1, 80);
             // Three vanishing platforms share the same row, four units apart, and carry the same
             // trailing values as the platforms around them.
@@ -82,22 +82,22 @@ namespace DalneLor
             VanishingPlat(26, 46, 1, 60);
             PlatEl(new int[] { 20, 51, 24, 51 }, 1, 40);
             PlatEl(23, 56, 1, 20);
-            PlatEl(new int[] { 10, 61, 14, 61, 18, 61, 26, 61 }, 1);
-            PlatEl(new int[] { 8, 106, 18, 106, 4, 110, 22, 110, 0, 114, 26, 114, 3, 119, 23, 119 }, 2); //2
+            PlatEl(new int[] { 10, 61, 14, 61, 18, 61, 26, 61 }, 1, 0);
+            PlatEl(new int[] { 8, 106, 18, 106, 4, 110, 22, 110, 0, 114, 26, 114, 3, 119, 23, 119 }, 2, 0); //2
             PlatEl(18, 124, 3, 75); //3
             PlatEl(23, 129, 4, 45);
-            PlatEl(new int[] { 26, 151, 0, 159, 4, 159, 8, 159 }, 3);
+            PlatEl(new int[] { 26, 151, 0, 159, 4, 159, 8, 159 }, 3, 0);
             VanishingPlat(5, 175, 4, 15);
 
 
 
             Obj("WorldElements\\ani_block_orange3", 1, 20, 1, 2);
-            PlatEl(new int[] { 10, 25, 13, 25 }, 0); //0
+            PlatEl(new int[] { 10, 25, 13, 25 }, 0, 0); //0
             PlatEl(new int[] { 0, 13, 27, 13 }, 0, 25); //0
-            PlatEl(new int[] { 9, 77, 12, 77 }, 1);
+            PlatEl(new int[] { 9, 77, 12, 77 }, 1, 0);
             PlatEl(new int[] { 2, 82, 12, 82, 22, 82 }, 2, 80); //2
             PlatEl(new int[] { 7, 87, 17, 87 }, 2, 60);
-            PlatEl(new int[] { 10, 102, 17, 102 }, 2);
+            PlatEl(new int[] { 10, 102, 17, 102 }, 2, 0);
             PlatEl(new int[] { 0, 129, 3, 129 }, 3, 60);
             PlatEl(27, 129, 4, 45);
             PlatEl(new int[] { 6, 134, 9, 134 }, 3, 30);
