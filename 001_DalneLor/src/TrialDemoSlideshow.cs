@@ -33,6 +33,9 @@ namespace DalneLor
 
         public override void Update(GameTime gameTime)
         {
+            // The base update first ends the loading screen, so the slideshow is updated before the
+            // first frame that draws it.
+            base.Update(gameTime);
             if (!stillLoading)
             {
                 // B hides and disables the scene directly, marking it exited without the usual
@@ -46,7 +49,6 @@ namespace DalneLor
                 }
                 slideShow.Update(gameTime);
             }
-            base.Update(gameTime);
         }
 
         public override void Draw(GameTime gameTime)
