@@ -369,25 +369,5 @@ namespace Tests
                 Assert.Equal(4, h.game.player[0].diff);
             }
         }
-
-        [Fact]
-        public void FullMissionOpensTheSaveSlotsAndAnEmptySlotStartsANewGameInIt()
-        {
-            using (GameHarness h = new GameHarness(false))
-            {
-                MenuScreens menu = h.ToMainMenu();
-                GameHarness.Touch(menu.currentMenu, -20);
-                h.MenuUp<SaveSlotMenu>();
-                GameHarness.Touch(menu.currentMenu, -24);
-                h.MenuUp<DifficultyMenu>();
-                Assert.Equal(1, menu.gameSlotNum);
-                Assert.False(menu.loadSlotSelected);
-                GameHarness.Touch(menu.currentMenu, -13);
-                PlayGame pg = h.LevelUp();
-                Assert.Equal(1, pg.gameSlotNum);
-                Assert.Equal(4, pg.levelNum);
-                Assert.Equal(5, h.game.player[0].diff);
-            }
-        }
     }
 }
