@@ -5,7 +5,6 @@
 // named after the OS user, is signed in on PlayerIndex.One with a blank gamer picture.
 using System;
 using System.IO;
-using System.IO.Compression;
 
 namespace Microsoft.Xna.Framework.GamerServices {
 
@@ -82,69 +81,11 @@ namespace Microsoft.Xna.Framework.GamerServices {
 
     public class GamerProfile {
 
-        private static byte[] blankPicture;
-
         /// <summary>
-        /// A blank picture: a 64x64 opaque grey PNG, encoded once.
+        /// A blank picture: the 64x64 opaque grey PNG that ships in this assembly.
         /// </summary>
         public Stream GetGamerPicture() {
-            if (blankPicture == null) { blankPicture = EncodePng(64, 64, 128); }
-            return new MemoryStream(blankPicture, false);
-        }
-
-        /// <summary>
-        /// Encodes an 8-bit greyscale PNG of one shade.
-        /// </summary>
-        private static byte[] EncodePng(int width, int height, byte shade) {
-            MemoryStream png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-
-            // IHDR: size, bit depth 8, colour type 0 (greyscale), deflate, no filter set, no interlace
-            byte[] header = new byte[13];
-            WriteBigEndian(header, 0, (uint)width);
-            WriteBigEndian(header, 4, (uint)height);
-            header[8] = 8;
-            WriteChunk(png, "IHDR", header);
-
-            // IDAT: each row is a filter byte (0) then one byte per pixel
-            MemoryStream pixels = new MemoryStream();
-            using (ZLibStream zlib = new ZLibStream(pixels, CompressionLevel.Optimal, true)) {
-                byte[] row = new byte[width + 1];
-                for (int x = 1; x <= width; x++) { row[x] = shade; }
-                for (int y = 0; y < height; y++) { zlib.Write(row, 0, row.Length); }
-            }
-            WriteChunk(png, "IDAT", pixels.ToArray());
-
-            WriteChunk(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-
-        private static void WriteChunk(Stream png, string type, byte[] data) {
-            byte[] chunk = new byte[data.Length + 12];
-            WriteBigEndian(chunk, 0, (uint)data.Length);
-            for (int i = 0; i < 4; i++) { chunk[4 + i] = (byte)type[i]; }
-            Array.Copy(data, 0, chunk, 8, data.Length);
-            // The CRC covers the type and the data.
-            WriteBigEndian(chunk, chunk.Length - 4, Crc32(chunk, 4, data.Length + 4));
-            png.Write(chunk, 0, chunk.Length);
-        }
-
-        private static uint Crc32(byte[] bytes, int offset, int count) {
-            uint crc = 0xFFFFFFFF;
-            for (int i = offset; i < offset + count; i++) {
-                crc ^= bytes[i];
-                for (int bit = 0; bit < 8; bit++) {
-                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-                }
-            }
-            return ~crc;
-        }
-
-        private static void WriteBigEndian(byte[] bytes, int offset, uint value) {
-            bytes[offset] = (byte)(value >> 24);
-            bytes[offset + 1] = (byte)(value >> 16);
-            bytes[offset + 2] = (byte)(value >> 8);
-            bytes[offset + 3] = (byte)value;
+            return typeof(GamerProfile).Assembly.GetManifestResourceStream("GamerPicture.png");
         }
     }
 

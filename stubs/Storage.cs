@@ -39,9 +39,7 @@ namespace Microsoft.Xna.Framework.Storage {
             if (string.IsNullOrEmpty(root)) {
                 root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "XnaStorage");
             }
-            string folderName = displayName;
-            foreach (char c in Path.GetInvalidFileNameChars()) { folderName = folderName.Replace(c, '_'); }
-            string folder = Path.Combine(root, folderName);
+            string folder = Path.Combine(root, displayName);
             Directory.CreateDirectory(folder);
             return StorageResult.Complete(new StorageContainer(folder), callback, state);
         }

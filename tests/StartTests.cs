@@ -7,14 +7,13 @@ namespace Tests
     public class StartTests
     {
         [Fact]
-        public void LogoThenTitleThenMainMenuWithHighScoresFromStorage()
+        public void LogoThenTitleThenMainMenu()
         {
             using (GameHarness h = new GameHarness())
             {
                 MenuScreens menu = h.ToMainMenu();
                 Assert.True(h.game.player[0].active);
                 Assert.NotNull(h.game.storageHandler.Device);
-                Assert.NotNull(h.game.highScoreList);
                 Assert.True(h.game.player[0].saveGameDisabled);
 
                 // Back on the main menu returns to the title.

@@ -1,6 +1,8 @@
 using System.Linq;
+using BelvoMex;
 using BelvoMex.Menu;
 using DalneLor;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -168,7 +170,15 @@ namespace Tests
                     GameHarness.Touch(menu.currentMenu, doc);
                     h.StepUntil(() => menu.currentDocScreen != null);
                     h.Step(30);
+                    ScrollingDoc scrollingDoc = GameHarness.Field<ScrollingDoc>(menu.currentDocScreen, "doc");
+                    float top = GameHarness.Field<Vector2>(scrollingDoc, "currentloc").Y;
                     h.Press(30, Keys.Down);
+                    // Help has two pages (bg_Help0, bg_Help1), so it is taller than its frame and
+                    // scrolls down; a one-page document fits its frame.
+                    if (doc == -18)
+                    {
+                        Assert.True(GameHarness.Field<Vector2>(scrollingDoc, "currentloc").Y > top);
+                    }
                     h.Press(2, Keys.Escape);
                     h.MenuUp<DocsMenu>();
                 }

@@ -25,13 +25,11 @@ namespace BelvoMex.Game3D
         }
 
         /// <summary>
-        /// Keeps the up vector a unit vector after the scene has turned the camera, and gives the
-        /// game's effect this view, with the projection GameObj3D draws with, for what is drawn
-        /// without a model (the particles of a ParticleEmitter3D).
+        /// Gives the game's effect this view, with the projection GameObj3D draws with, for what is
+        /// drawn without a model (the particles of a ParticleEmitter3D).
         /// </summary>
         public void Update(GameTime gameTime)
         {
-            if (orientation != Vector3.Zero) { orientation.Normalize(); }
             game.effect.View = Matrix.CreateLookAt(lookTo + lookFromOffset, lookTo, orientation);
             game.effect.Projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), game.aspectRatio, 1.0f, 100.0f);
         }
