@@ -88,21 +88,24 @@ namespace Tests
                 // With the boomer spent the left trigger falls back to the laser.
                 Assert.Equal(WeaponType.Laser, level.weaponType);
 
-                Assert.False(level.Shield.Visible);
-                GameHarness.Touch(level, Shown(level, -104).gameObj2D.colResult);
-                h.Step(2);
-                Assert.True(level.Shield.Visible);
-                Assert.IsType<Vis_shield>(level.currentVis);
-
                 foreach (int i in new[] { 0, 1 })
                 {
                     PlatformerWorldElement drone = level.el.Take(level.els).Where(e => e.gameObj2D.colResult == -101 && !e.destroyed).First();
+                    // The camera first follows the player up to the pickup, as climbing there does.
+                    GameHarness.Place(level, drone.pos + new Vector2(0, 1));
+                    h.Step(60);
                     drone.Show();
                     GameHarness.Place(level, drone.pos + new Vector2(0, 1));
                     h.Step(2);
                 }
                 Assert.True(level.DroneLeft.Visible);
                 Assert.True(level.DroneRight.Visible);
+
+                Assert.False(level.Shield.Visible);
+                GameHarness.Touch(level, Shown(level, -104).gameObj2D.colResult);
+                h.Step(2);
+                Assert.True(level.Shield.Visible);
+                Assert.IsType<Vis_shield>(level.currentVis);
 
                 // A hit takes the shield's strength before the player's health.
                 float health = h.game.player[0].health;

@@ -36,6 +36,9 @@ namespace Tests
                 Assert.Equal(new[] { 900, 500, 0, 0, 0, 0, 0, 0, 0, 0 }, back.highScore);
                 Assert.Equal("Bob", back.highScoreName[0]);
                 Assert.Null(sh.LoadGameData(h.game, "Rules", "Missing", typeof(HighScoreList), null));
+                // A save that can't be serialized reports failure and keeps the saved copy.
+                Assert.False(sh.SaveGameData(h.game, "Rules", "Scores", new System.Collections.Generic.Dictionary<string, int>(), null));
+                Assert.Equal(900, ((HighScoreList)sh.LoadGameData(h.game, "Rules", "Scores", typeof(HighScoreList), null)).highScore[0]);
 
                 StorageDevice device = sh.Device;
                 foreach (Action<bool> unusable in new Action<bool>[] {

@@ -16,9 +16,12 @@ namespace Tests
                 Assert.NotNull(h.game.storageHandler.Device);
                 Assert.True(h.game.player[0].saveGameDisabled);
 
-                // Back on the main menu returns to the title.
+                // Back on the main menu returns to the title, where every player is signed out.
+                h.game.player[1].gpad = new BelvoMex.Gpad(h.game, Microsoft.Xna.Framework.PlayerIndex.Two);
+                h.game.player[1].active = true;
                 h.Press(2, Keys.Back);
                 h.StepUntil(() => h.ActiveScene is TitleScreen);
+                Assert.All(h.game.player, p => Assert.False(p.active));
             }
         }
     }

@@ -290,8 +290,9 @@ namespace DalneLor
 
         protected void PlatEl(PlatformerWorldElement pwe, int[] loc, int armadaNumTrigger, int armadaKillsTrigger)
         {
+            // pwe takes the first location; each further one gets a new element of pwe's object.
             for (int i = 0; i < loc.Length; i += 2)
-                PlatEl(pwe, loc[i], loc[i + 1], armadaNumTrigger, armadaKillsTrigger);
+                PlatEl(i == 0 ? pwe : new PlatformerWorldElement(calnoNor, pwe.gameObj2D), loc[i], loc[i + 1], armadaNumTrigger, armadaKillsTrigger);
         }
 
         protected void PlatEl(int[] loc, int armadaNumTrigger)

@@ -119,7 +119,8 @@ namespace BelvoMex
         {
             if (soundEnabled)
             {
-                // The same name resumes or restarts the current cue instead of creating a new one.
+                // The same name resumes a paused cue; a stopped or finished one can't be played
+                // again, so it is restarted from a fresh cue.
                 if (backSongName == name)
                 {
                     if (backsong.IsPaused)
@@ -128,7 +129,7 @@ namespace BelvoMex
                     }
                     else if (!backsong.IsPlaying)
                     {
-                        backsong.Play();
+                        this.SetAndStartBackSong(name);
                     }
                 }
                 else
@@ -202,13 +203,13 @@ namespace BelvoMex
             {
                 if (cueNum > -1)
                 {
-                    // A cue still playing is stopped and disposed, so each slot plays at most one
-                    // instance at a time.
+                    // A cue still playing is stopped, and the old cue is disposed, so each slot
+                    // plays at most one instance at a time.
                     if (gameSound[cueNum].IsPlaying)
                     {
                         gameSound[cueNum].Stop(AudioStopOptions.Immediate);
-                        gameSound[cueNum].Dispose();
                     }
+                    gameSound[cueNum].Dispose();
                     // A fresh cue is fetched on each play, since a stopped cue can't simply be
                     // played again.
                     gameSound[cueNum] = soundBank.GetCue(gameSoundName[cueNum]);

@@ -481,9 +481,10 @@ namespace BelvoMex {
         /// Deletes all players from the game.
         /// </summary>
         public virtual void deleteAllPlayers() {
-            // Only slot 0 is deactivated here; slots 1 to 3 keep their active flags.
             activePlayers = 0;
-            player[0].active = false;
+            for (int i = 0; i < 4; i++) {
+                player[i].active = false;
+            }
         }
 
         /// <summary>

@@ -85,7 +85,10 @@ namespace BelvoMex
                 {
                     GamerName = gamer.Gamertag;
                     gamerProfile = gamer.GetProfile();
-                    gamerPicture = Texture2D.FromStream(calnoNor.device, gamerProfile.GetGamerPicture());
+                    using (System.IO.Stream picture = gamerProfile.GetGamerPicture())
+                    {
+                        gamerPicture = Texture2D.FromStream(calnoNor.device, picture);
+                    }
                 }
             }
         }

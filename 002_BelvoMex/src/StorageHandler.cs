@@ -134,16 +134,21 @@ namespace BelvoMex {
                     container = game.storageHandler.Device.EndOpenContainer(result);
                     result.AsyncWaitHandle.Close();
 
+                    // The data is serialized in memory first, so an object that can't be serialized
+                    // leaves the old copy in place.
+                    MemoryStream data = new MemoryStream();
+                    System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(gameData.GetType());
+                    serializer.Serialize(data, gameData);
+
                     // If it already exists, delete it so we can save a new copy
                     if (container.FileExists(filename)) { container.DeleteFile(filename); }
 
                     stream = container.CreateFile(filename);
-
-                    System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(gameData.GetType());
-                    serializer.Serialize(stream, gameData);
+                    data.WriteTo(stream);
                 }
             }
             catch {
+                return false;
             }
             finally {
                 if (stream != null) { stream.Close(); }
@@ -159,7 +164,8 @@ namespace BelvoMex {
                 }
             }
 
-            // Always returns true, even when nothing was written or an exception was swallowed.
+            // True unless the save threw; with no usable device nothing is written and true is
+            // still returned.
             return true;
 
         }

@@ -55,6 +55,8 @@ namespace BelvoMex
         	TouchLocation tl = new TouchLocation();
         	foreach(TouchLocation t in tc)
         	{
+	        	// Any left-side touch keeps the drag going from its anchor.
+	        	if(t.Position.X <= 600) notIsTouched = true;
 	        	if(t.Position.X > 600)
 	        	{
 		        	gpadState.Select = ButtonState.Pressed;
@@ -93,8 +95,8 @@ namespace BelvoMex
         	}
 			else
 			{
-				// isTouched is cleared on any frame without a new anchor, so the next left-side
-				// touch re-anchors the drag.
+				// isTouched is cleared on a frame with no left-side touch, so the next one
+				// re-anchors the drag.
 				isTouched = false;
 			}
 			

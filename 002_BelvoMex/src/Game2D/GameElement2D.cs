@@ -242,8 +242,8 @@ namespace BelvoMex.Game2D
 
 
         /// <summary>
-        /// The start frame is reset only when the set changes, so reselecting the current set
-        /// resumes where it was.
+        /// The start frame and the repetition and skip counts are reset only when the set
+        /// changes, so reselecting the current set resumes where it was.
         /// </summary>
         public void setAnimationFrameSet(int set)
         {
@@ -251,6 +251,8 @@ namespace BelvoMex.Game2D
             {
                 currentAnimationFrameSet = set;
                 animFrame = this.animationFrameSet[set].startFrame;
+                animCurrentRep = 0;
+                animFramesSkipped = 0;
             }
             animating = true;
             animationDone = false;
@@ -433,7 +435,7 @@ namespace BelvoMex.Game2D
 
 
             // While destroying, the element finishes once all emitters report destroyed or,
-            // without emitters, once its animation has completed.
+            // without emitters, once its animation has completed or at once if it has none.
             if (destroying)
             {
                 if (gameObj2D.useParticleEmitter)
@@ -455,7 +457,7 @@ namespace BelvoMex.Game2D
                 }
                 else
                 {
-                    if (animationDone)
+                    if (animationDone || !animated)
                     {
                         this.destroy();
                     }

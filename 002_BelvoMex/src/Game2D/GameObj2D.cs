@@ -162,14 +162,14 @@ namespace BelvoMex.Game2D
                 List<Vector2> hp = new List<Vector2>();
                 Vector2 otherHalfSize = otherElSize * 0.5f;
                 hp.Add(new Vector2(0, 0));
-                hp.Add(otherElSize);
+                hp.Add(otherElSize - Vector2.One);
                 hp.Add(new Vector2(0, otherElSize.Y - 1));
                 hp.Add(new Vector2(otherElSize.X - 1, 0));
                 hp.Add(new Vector2(0, otherHalfSize.Y));  // centerleft
                 hp.Add(new Vector2(otherElSize.X - 1, otherHalfSize.Y)); // centerright
                 return collidedPrecise(pos, otherElPos, otherElSize, hp);
             }
-            return collidedSquare(pos, otherElPos, otherElPos - size);
+            return collidedSquare(pos, otherElPos, otherElSize);
         }
         public bool collidedPrecise(Vector2 pos, Vector2 otherElPos, Vector2 otherElSize, List<Vector2> hp)
         {
@@ -185,9 +185,8 @@ namespace BelvoMex.Game2D
                     // global coordinates
                     x = hp[e].X + otherElPos.X;
                     y = hp[e].Y + otherElPos.Y;
-                    // this coordinates
-                    hp[e] = hp[e] / calnoNor.screenScalerTextureToLogical;
-                    relativePos = hp[e] + otherElPos - pos;
+                    // this texture's texel coordinates
+                    relativePos = (hp[e] + otherElPos - pos) / calnoNor.screenScalerTextureToLogical;
                     // The bounds test is strict, so points lying exactly on an edge never count.
                     if (x > pos.X && x < pos.X + size.X && y > pos.Y && y < pos.Y + size.Y)
                     {

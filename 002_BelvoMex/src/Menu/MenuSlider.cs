@@ -64,16 +64,15 @@ namespace BelvoMex.Menu
         public void setValueAbsolute(float value)
         {
             this.value = value;
-            // The position is scaled from the raw value and not from value - minValue, so it only
-            // lines up with posMinOffset when minValue is 0.
-            masterElement.slaveOffset[slaveOffsetIndex] = posMinOffset + new Vector2(displayMult.X * value, displayMult.Y * value);
+            // The position is scaled from value - minValue, so minValue lines up with posMinOffset.
+            masterElement.slaveOffset[slaveOffsetIndex] = posMinOffset + new Vector2(displayMult.X * (value - minValue), displayMult.Y * (value - minValue));
             hasChanged = true;
         }
 
         public void setValuePercent(float valuePercent)
         {
-            // The percent is a 0 to 1 fraction of the range and is not shifted by minValue.
-            setValueAbsolute(valuePercent * valueRange);
+            // The percent is a 0 to 1 fraction of the range, counted from minValue.
+            setValueAbsolute(minValue + valuePercent * valueRange);
         }
 
         /// <summary>

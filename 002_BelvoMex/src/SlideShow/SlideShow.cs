@@ -233,10 +233,9 @@ namespace BelvoMex.SlideShow {
                 case SlideShowPosition.random:
                     slidew = slide[slidenum].Width;
                     slideh = slide[slidenum].Height;
-                    // Random.Next throws if the slide is wider or taller than 1280x720, because
-                    // the limit would be negative.
-                    slidex = calnoNor.rn.Next(1280 - slidew);
-                    slidey = calnoNor.rn.Next(720 - slideh);
+                    // A slide wider or taller than 1280x720 starts at 0 on that axis.
+                    slidex = calnoNor.rn.Next(Math.Max(0, 1280 - slidew));
+                    slidey = calnoNor.rn.Next(Math.Max(0, 720 - slideh));
                     break;
             }
             

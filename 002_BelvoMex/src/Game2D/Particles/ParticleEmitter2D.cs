@@ -105,8 +105,8 @@ namespace BelvoMex.Game2D.Particles
         #region Constructors
 
         /// <summary>
-        /// The fixed particle buffer is sized here and is not resized later. Changing
-        /// maxNumOfParticlesOnScreen afterwards only changes how much of it Update and Draw walk.
+        /// The particle buffer is sized here. setNumOfParticles grows it for a larger on-screen
+        /// maximum; a smaller one only changes how much of it Update and Draw walk.
         /// </summary>
         public ParticleEmitter2D(CalnoNorGame game, String spr_tex, int minNumOfParticles, int maxNumOfParticles, int maxNumOfParticlesOnScreen, Random rn)
         {
@@ -228,6 +228,7 @@ namespace BelvoMex.Game2D.Particles
             this.minNumOfParticles = minNumOfParticles;
             this.maxNumOfParticles = maxNumOfParticles;
             this.maxNumOfParticlesOnScreen = maxNumOfParticlesOnScreen;
+            if (par.Length < maxNumOfParticlesOnScreen) { Array.Resize(ref par, maxNumOfParticlesOnScreen); }
         }
 
         public void setTexture(CalnoNorGame game, String spr_tex)

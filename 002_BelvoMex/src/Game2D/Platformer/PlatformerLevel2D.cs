@@ -189,9 +189,12 @@ namespace BelvoMex.Game2D.Platformer {
             PlatEl(new PlatformerWorldElement(calnoNor, obj[objs - 1]), x, y);
         }
 
+        /// <summary>
+        /// pwe takes the first location; each further one gets a new element of pwe's object.
+        /// </summary>
         public virtual void PlatEl(PlatformerWorldElement pwe, int[] loc) {
             for (int i = 0; i < loc.Length; i += 2) {
-                PlatEl(pwe, loc[i], loc[i + 1]);
+                PlatEl(i == 0 ? pwe : new PlatformerWorldElement(calnoNor, pwe.gameObj2D), loc[i], loc[i + 1]);
             }
         }
 

@@ -95,12 +95,12 @@ namespace BelvoMex.Game2D.TopDown
                         footStrideDirection = -0.1f;
                     if (footStride <= -1.0f)
                         footStrideDirection = 0.1f;
-
-                    // Feet sit 14 units out along the facing, shifted up to 16 units along the
-                    // movement by the stride.
-                    footPos = new Vector2((float)Math.Cos(rot) * 14, (float)Math.Sin(rot) * 14);
-                    footPos += new Vector2(gps.ThumbStickLeft.X * footStride * 16, gps.ThumbStickLeft.Y * footStride * -16);
                 }
+
+                // Feet sit 14 units out along the facing, shifted up to 16 units along the
+                // movement by the stride.
+                footPos = new Vector2((float)Math.Cos(rot) * 14, (float)Math.Sin(rot) * 14);
+                footPos += new Vector2(gps.ThumbStickLeft.X * footStride * 16, gps.ThumbStickLeft.Y * footStride * -16);
             }
             
         }

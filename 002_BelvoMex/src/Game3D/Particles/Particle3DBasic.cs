@@ -147,7 +147,7 @@ namespace BelvoMex.Game3D.Particles
         			rawSpeed *= acceleration;
         			speed.X *= acceleration;
         			speed.Y *= acceleration;
-	  
+        			speed.Z *= acceleration;
         			
         			if(rawSpeed > terminalSpeed)
         			{
