@@ -42,6 +42,13 @@ namespace Microsoft.Xna.Framework.Media {
         }
 
         /// <summary>
+        /// Ends playback: the player lets go of its video.
+        /// </summary>
+        public void Stop() {
+            video = null;
+        }
+
+        /// <summary>
         /// The current frame: always blank. It is made once per video, on first call (from Draw, so
         /// on the thread that owns the device).
         /// </summary>

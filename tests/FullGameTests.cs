@@ -94,6 +94,8 @@ namespace Tests
                 Assert.Equal(LevelExitType.EndGame, pg.levelp.levelExitType);
                 Assert.Equal(0, h.game.savablePlayerGames.level[0]);
                 h.MenuUp<MainMenu>();
+                // Level 11 builds nothing, so the finished boss level is not put back in play.
+                Assert.DoesNotContain(h.game.Components, c => c is Level_Boss);
                 // Every level beaten in a mission unlocks the four later practice levels.
                 Assert.All(h.game.savablePlayerSettings.levelUnlocked, Assert.True);
             }

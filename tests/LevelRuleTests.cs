@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using BelvoMex;
 using BelvoMex.Game2D;
 using BelvoMex.Game2D.Platformer;
@@ -116,6 +117,33 @@ namespace Tests
         }
 
         [Fact]
+        public void ArmadaRowsPutAShipInEveryColumnAndArmoredShipsTurnIntoPlainOnes()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                PlatformerLevel_IAIS level = TrialLevel1(h);
+                EnemyArmada armada = level.enemyArmada[0];
+                // Rows "p p p p p p p p p p" and " p p p p p p p p p", twice.
+                Assert.Equal(38, armada.enemyShip.Count);
+                typeof(EnemyArmada).GetMethod("processArmadaString", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(armada, new object[] { "SD" });
+                EnemyShip swooper = armada.enemyShip[^1], dropper = armada.enemyShip[^2];
+                Assert.IsType<Ship_Swooper_L>(swooper);
+                Assert.Equal(0f, swooper.pos.X);
+                Assert.IsType<Ship_Dropper>(dropper);
+                foreach (var (ship, plain) in new[] { (swooper, "Ships\\ani_ship_swooper"), (dropper, "Ships\\ani_ship_dropper") })
+                {
+                    Assert.Equal(plain + "_armor", ship.gameObj2D.name);
+                    ship.damage(100000);
+                    Assert.Equal(plain, ship.gameObj2D.name);
+                    Assert.False(ship.destroying);
+                    ship.damage(1);
+                    Assert.True(ship.destroying);
+                }
+            }
+        }
+
+        [Fact]
         public void ADestroyedArmadaRevealsTheElementsItTriggers()
         {
             using (GameHarness h = new GameHarness())
@@ -126,11 +154,15 @@ namespace Tests
                     .Where(e => e.armadaNumTrigger == 0 && e.shipsLeftTrigger == 0 && e.master == null && !(e is PlatSafetyNet) && !e.Enabled).ToArray();
                 Assert.NotEmpty(triggered);
                 h.StepUntil(() => armada.Visible);
+                int ships = armada.enemyShip.Count;
                 foreach (EnemyShip ship in armada.enemyShip) { ship.damage(100000); }
                 h.StepUntil(() => armada.destroyed, 600);
                 h.Step(2);
                 Assert.All(triggered, e => Assert.True(e.Enabled));
                 Assert.IsType<Vis_new_platform>(level.currentVis);
+                // Cleared without a shot, the wave counts as cleared with one: 100% a ship.
+                Assert.Contains("EFFICIENCY BONUS " + 100 * ships + "%", new[] {
+                    GameHarness.Field<string>(level.levelDisplay, "message"), GameHarness.Field<string>(level.levelDisplay, "nextMessage") });
             }
         }
 

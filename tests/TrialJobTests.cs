@@ -31,9 +31,13 @@ namespace Tests
                 }
                 pg = h.LevelUp();
                 Assert.IsType<TrialDemoSlideshow>(pg.level);
+                object videoPlayer = GameHarness.Field<object>(pg.level, "videoPlayer");
                 h.Step(120);
+                Assert.NotNull(GameHarness.Field<object>(videoPlayer, "video"));
                 h.Press(2, Keys.Escape);
                 h.MenuUp<MainMenu>();
+                // Going back stops the background video.
+                Assert.Null(GameHarness.Field<object>(videoPlayer, "video"));
             }
         }
 
@@ -128,6 +132,9 @@ namespace Tests
                 GameHarness.Touch(menu.currentMenu, -21);
                 h.StepUntil(() => menu.optionsMenu != null);
                 h.Step(30);
+                // Each row's label names the setting that its controls change.
+                Assert.Equal(new[] { "OptionsMenu\\music_volume", "OptionsMenu\\fx_volume", "OptionsMenu\\rumble", "OptionsMenu\\tips" },
+                    menu.optionsMenu.menuElement.Take(4).Select(m => m.gameObj2D.name));
                 float volume = h.game.audioHandler.musicVolume;
                 h.Press(10, Keys.Right);
                 Assert.True(h.game.audioHandler.musicVolume > volume);

@@ -46,15 +46,17 @@ namespace DalneLor
         public override sealed void Update()
         {
             salpha += salphaspeed;
-            // Sparkle colour is only refreshed at the two ends of the fade, so between them it
-            // stays at full or zero alpha rather than following salpha.
-            if (salpha > 1) { salpha = 1; salphaspeed = -salphaspeed_abs; scolor = new Color(1, 1, 1, salpha);}
+            // The fade turns around at full and zero alpha, and the colour follows salpha each
+            // update.
+            if (salpha > 1) { salpha = 1; salphaspeed = -salphaspeed_abs; }
             // Each time a sparkle fades fully out it moves to a new random spot inside its box.
-            if (salpha < 0) { salpha = 0; salphaspeed = salphaspeed_abs; spos = new Vector2(rn.Next(24), rn.Next(16)) + soffset; scolor = new Color(1, 1, 1, salpha); }
+            if (salpha < 0) { salpha = 0; salphaspeed = salphaspeed_abs; spos = new Vector2(rn.Next(24), rn.Next(16)) + soffset; }
+            scolor = new Color(1, 1, 1, salpha);
 
             salpha2 += salphaspeed2;
-            if (salpha2 > 1) { salpha2 = 1; salphaspeed2 = -salphaspeed2_abs; scolor2 = new Color(1, 1, 1, salpha2); }
-            if (salpha2 < 0) { salpha2 = 0; salphaspeed2 = salphaspeed2_abs; spos2 = new Vector2(rn.Next(24), rn.Next(16)) + soffset2; scolor2 = new Color(1, 1, 1, salpha2); }
+            if (salpha2 > 1) { salpha2 = 1; salphaspeed2 = -salphaspeed2_abs; }
+            if (salpha2 < 0) { salpha2 = 0; salphaspeed2 = salphaspeed2_abs; spos2 = new Vector2(rn.Next(24), rn.Next(16)) + soffset2; }
+            scolor2 = new Color(1, 1, 1, salpha2);
             base.Update();
         }
 

@@ -173,6 +173,15 @@ namespace DalneLor
             this.obj_ship_Patroller_armor.objOnDestroy.objOnDestroy.addParticleEmitter(m);
             this.obj_ship_Patroller_armor.objOnDestroy.objOnDestroy.addParticleEmitter(particle2);
             this.obj_ship_Patroller_armor.objOnDestroy.objOnDestroy.addParticleEmitter(particle);
+            // The armored swooper and dropper likewise turn into their plain ships when destroyed.
+            this.obj_ship_Swooper_armor = new GameObj2D(this.calnoNor, "Ships\\ani_ship_swooper_armor", 8, 1, 0, 5);
+            this.obj_ship_Swooper_armor.addTexture(this.calnoNor, "Ships\\ani_ship_patroller_hit");
+            this.obj_ship_Swooper_armor.randomstartframe = true;
+            this.obj_ship_Swooper_armor.objOnDestroy = this.obj_ship_Swooper;
+            this.obj_ship_Dropper_armor = new GameObj2D(this.calnoNor, "Ships\\ani_ship_dropper_armor", 8, 1, 0, 5);
+            this.obj_ship_Dropper_armor.addTexture(this.calnoNor, "Ships\\ani_ship_patroller_hit");
+            this.obj_ship_Dropper_armor.randomstartframe = true;
+            this.obj_ship_Dropper_armor.objOnDestroy = this.obj_ship_Dropper;
             this.obj_boss = new GameObj2D(this.calnoNor, "Ships\\ani_bossbody", 8, 1, 0, 5);
             this.obj_boss.addTexture(this.calnoNor, "Ships\\ani_bossbody_hit");
             this.obj_boss.randomstartframe = true;
@@ -233,6 +242,8 @@ namespace DalneLor
                 this.obj_ship_Patroller.defaultHealth = 400f;
                 this.obj_ship_Patroller_armor.defaultHealth = 400f;
                 this.obj_ship_Swooper.defaultHealth = 400f;
+                this.obj_ship_Swooper_armor.defaultHealth = 400f;
+                this.obj_ship_Dropper_armor.defaultHealth = 400f;
                 this.obj_ship_ZigZag.defaultHealth = 400f;
                 this.obj_boss.defaultHealth = 800f;
                 this.obj_boss0.defaultHealth = 800f;
@@ -385,7 +396,7 @@ namespace DalneLor
                 }
                 else
                 {
-                    this.enemyShip.RemoveAt(i);
+                    this.enemyShip.RemoveAt(i--);
                 }
             }
         }
@@ -398,7 +409,7 @@ namespace DalneLor
         protected void processArmadaString(string astring)
         {
             char[] chArray = astring.ToCharArray();
-            for (int i = chArray.Length - 1; i > 0; i--)
+            for (int i = chArray.Length - 1; i >= 0; i--)
             {
                 char ch = chArray[i];
                 switch (ch)

@@ -118,7 +118,7 @@ namespace DalneLor
 
             DiamondString(" d                        d ", 1, 45, 2, 75);
             DiamondString("ddd                      ddd", 2, 75);
-            DiamondString(" d                        d ", 1, 45, 2, 75);
+            DiamondString(" d                        d ", 2, 75);
 
             DiamondString("", 2, 75);
 

@@ -117,7 +117,7 @@ namespace DalneLor
                 27, 117,  45,
                 17, 122,  30,
                 20, 122,  30,
-                10, 126,  14,
+                10, 126,  15,
                 13, 126,  15}, 3);
             VanishingPlat(12, 9, 0, 60);
             VanishingPlat(15, 9, 0, 60);
@@ -174,12 +174,10 @@ namespace DalneLor
             DiamondString("d    dd    dd     ddd ddd",             1, 0);        //level 3.3
             DiamondString("d    dd    dd      d   d ",             1, 0);
 
-            // The last three lines give the same anchor again, so they do not continue the
-            // pattern; they all start at column 23 and row 85.
             DiamondString("   d   ",    23, 85, 2, 75);   //reinforcements
-            DiamondString("  ddd  ",         23, 85, 2, 75);
-            DiamondString(" ddddd ",         23, 85, 2, 75);
-            DiamondString("ddd ddd",         23, 85, 2, 75);
+            DiamondString("  ddd  ",         2, 75);
+            DiamondString(" ddddd ",         2, 75);
+            DiamondString("ddd ddd",         2, 75);
             DiamondString("d   d",    3, 89, 2, 50);
             DiamondString("d   d",              2, 50);
 
@@ -192,9 +190,8 @@ namespace DalneLor
  
             DiamondString("d d d d", 23, 98, 2, 0);     //platform armor
             DiamondString("d d d d", 23, 100, 2, 0);
-            // This string is placed twice at the same anchor.
             DiamondString("ddddd", 16, 101, 2, 0);
-            DiamondString("ddddd", 16, 101, 2, 0);
+            DiamondString("ddddd", 2, 0);
             DiamondString("ddddd", 6, 109, 2, 0);
 
             DiamondString(" dd ", 6, 114, 3, 75);

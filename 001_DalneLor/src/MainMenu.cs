@@ -78,7 +78,7 @@ namespace DalneLor
                 PlatLabelEl(basex + 2, basey - i, calnoNor.gameFont[0], TextJustify.Left, calnoNor.highScoreList.highScoreName[i]);
             }
 
-            highScoreListInitialized = true;
+            highScoreListInitialized = calnoNor.storageHandler.Device != null;
         }
 
         public override sealed void Update(GameTime gameTime)

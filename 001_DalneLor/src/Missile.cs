@@ -54,12 +54,16 @@ namespace DalneLor {
 
         /// <summary>
         /// The drone shots are drawn with the camera shifted by droneOffset, so they land 50 units
-        /// to either side of the centre shot, matching the collision offsets. The centre shot is
-        /// always drawn, and the base Draw is assumed to respect Visible.
+        /// to either side of the centre shot, matching the collision offsets. The base Draw
+        /// respects Visible, so each shot is drawn with Visible set to its own flag.
         /// </summary>
         public override void Draw(Vector2 cam) {
-            if (Visible2[0]) base.Draw(cam + droneOffset);
-            if (Visible2[1]) base.Draw(cam - droneOffset);
+            bool centreVisible = Visible;
+            Visible = Visible2[0];
+            base.Draw(cam + droneOffset);
+            Visible = Visible2[1];
+            base.Draw(cam - droneOffset);
+            Visible = centreVisible;
             base.Draw(cam);
         }
     }

@@ -47,16 +47,14 @@ namespace DalneLor
             AddCheckBox(game, checkBox, new Vector2(17, 54)); //Fx in
 
             //RUMBLE OPTIONS
-            Obj("OptionsMenu\\tips", 1, 8, 1, 1);
-            // Uses the tips image, but index 2 drives rumble in the code below.
+            Obj("OptionsMenu\\rumble", 1, 8, 1, 1);
             MenuEl(game, "");
 
             AddCheckBox(game, checkBox, new Vector2(17, 15)); //Rumble in
 
-            Obj("OptionsMenu\\visualizations", 1, 8, 1, 1);
+            Obj("OptionsMenu\\tips", 1, 8, 1, 1);
             MenuEl(game, "");
 
-            // Element 3 sets tipsDisabled below even though its image is the visualizations one.
             AddCheckBox(game, checkBox, new Vector2(17, 15));
 
             //CLOSE OPTION MENU

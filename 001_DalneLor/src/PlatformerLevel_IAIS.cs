@@ -801,7 +801,7 @@ namespace DalneLor
                                     // Count is what shipsLeftTrigger compares against in
                                     // UpdateElement, so removal is what releases triggered
                                     // platforms.
-                                    enemyArmada[a].enemyShip.RemoveAt(c);
+                                    enemyArmada[a].enemyShip.RemoveAt(c--);
                                 }
                             }
                         }
@@ -1220,7 +1220,7 @@ namespace DalneLor
                         weapon[nextMissile] =
                             new Missile(calnoNor, missileObj, (player_el.pos + new Vector2(16f, -12f)));
                         weapon[nextMissile].Visible2[0] = DroneLeft.Visible && !DroneLeft.destroying;
-                        weapon[nextMissile].Visible2[1] = DroneRight.Visible && !DroneRight.destroyed;
+                        weapon[nextMissile].Visible2[1] = DroneRight.Visible && !DroneRight.destroying;
                         weapon[nextMissile].scoreMult = scoreMult;
                         nextMissile++;
                         if (nextMissile == maxMissiles)
@@ -1394,8 +1394,8 @@ namespace DalneLor
                         // Efficiency is ships in the wave per shot fired, as a percentage. 10
                         // ships cleared with 5 shots gives 200, which also counts as bonus points.
                         // Both counters are reset when a wave appears, so each wave is scored on
-                        // its own.
-                        int effmult = (int)((totalShips / shotsFired) * 100f);
+                        // its own; a wave cleared without a shot of its own counts as one shot.
+                        int effmult = (int)((totalShips / MathHelper.Max(shotsFired, 1f)) * 100f);
                         levelDisplay.updateMessage("EFFICIENCY BONUS " + effmult + "%");
                         scoreDisplay.addScore(effmult);
                         levelDisplay.newTip(enemyArmada[i].tipNum);

@@ -296,7 +296,7 @@ namespace DalneLor
                 case 10: level = new Level_Boss(calnoNor, gameSlotNum, loadscreen); break;
                 default:
                     this.Exit();
-                    break;
+                    return;
             }
             // The carried state is put back only into platformer levels; a slideshow gets nothing.
             if (level is PlatformerLevel_IAIS)

@@ -38,10 +38,11 @@ namespace DalneLor
             base.Update(gameTime);
             if (!stillLoading)
             {
-                // B hides and disables the scene directly, marking it exited without the usual
-                // exit step.
+                // B stops the video, then hides and disables the scene directly, marking it
+                // exited without the usual exit step.
                 if (calnoNor.player[0].gpad.GetState().B == ButtonState.Pressed)
                 {
+                    videoPlayer.Stop();
                     Exiting = false;
                     Exited = true;
                     Enabled = false;

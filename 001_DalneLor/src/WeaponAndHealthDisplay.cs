@@ -155,11 +155,11 @@ namespace DalneLor
             healthY = barY + (healthY - barY) * 0.5f;
             // The bar always ends at y 620, so it gets shorter as dpad icons stack above it.
             float healthHeight = 620f - healthY;
-            calnoNor.alphaBatch.Draw(healthBar, calnoNor.screenRectangle(100, healthY, 20, healthHeight), Color.White * 128f);
+            calnoNor.alphaBatch.Draw(healthBar, calnoNor.screenRectangle(100, healthY, 20, healthHeight), Color.White * 0.5f);
             // Health is read as a 0 to 100 percentage; the dark block covers the missing part, so
             // at health 100 its height is 0.
             int barHeight = (int)(healthHeight - 10 - calnoNor.player[0].health * ((healthHeight - 10) * 0.01f));
-            calnoNor.alphaBatch.Draw(healthBlock, calnoNor.screenRectangle(105, healthY + 5, 10, barHeight), Color.White * 128f);
+            calnoNor.alphaBatch.Draw(healthBlock, calnoNor.screenRectangle(105, healthY + 5, 10, barHeight), Color.White * 0.5f);
 
             // Draw the Gems numbers
             calnoNor.alphaBatch.Draw(gemMarker, calnoNor.screenRectangle(new Vector2(608, 50), gemMarker), Color.White);
