@@ -51,19 +51,19 @@ namespace BelvoMex
         	ReleaseButtonsOnly();
         	
         	TouchCollection tc = TouchPanel.GetState();
-        	bool notIsTouched = false;
+        	bool leftSideTouched = false;
         	TouchLocation tl = new TouchLocation();
         	foreach(TouchLocation t in tc)
         	{
 	        	// Any left-side touch keeps the drag going from its anchor.
-	        	if(t.Position.X <= 600) notIsTouched = true;
+	        	if(t.Position.X <= 600) leftSideTouched = true;
 	        	if(t.Position.X > 600)
 	        	{
 		        	gpadState.Select = ButtonState.Pressed;
 	        	}
 				else if(!isTouched)
 				{
-					notIsTouched = true;
+					leftSideTouched = true;
 					tl = t;
 				}
 				else if(t.Position.X < startPos.X -50)
@@ -84,7 +84,7 @@ namespace BelvoMex
 				}
         	}
         	
-        	if(notIsTouched)
+        	if(leftSideTouched)
         	{
 		        if(!isTouched)
 				{

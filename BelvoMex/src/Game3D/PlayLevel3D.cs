@@ -43,13 +43,13 @@ namespace BelvoMex.Game3D
             }
             base.Update(gameTime);
         }
-        protected virtual void Obj(CalnoNorGame game, string spr_tex)
+        protected virtual void Obj(CalnoNorGame game, string modelName)
         {
-            obj[objs++] = new GameObj3D(calnoNor, spr_tex);
+            obj[objs++] = new GameObj3D(calnoNor, modelName);
         }
-        protected virtual void Obj(CalnoNorGame game, string spr_tex, int animFrames, int animReps, int animFrameSkip)
+        protected virtual void Obj(CalnoNorGame game, string modelName, int animFrames, int animReps, int animFrameSkip)
         {
-            obj[objs++] = new GameObj3D(calnoNor, spr_tex, animReps, animFrameSkip);
+            obj[objs++] = new GameObj3D(calnoNor, modelName, animReps, animFrameSkip);
         }
         protected virtual void ParticleEmitterObj(CalnoNorGame game, ParticleEmitter3D particleEmitter)
         {

@@ -11,7 +11,7 @@ namespace BelvoMex.SlideShow {
 
         
 
-        private enum DipslayStage { starting, fadingIn, displaying, fadingOut };
+        private enum DisplayStage { starting, fadingIn, displaying, fadingOut };
 
         /// <summary>
         /// Current alpha to display this slide at
@@ -96,7 +96,7 @@ namespace BelvoMex.SlideShow {
         /// <summary>
         /// Current display stage.
         /// </summary>
-        private DipslayStage displaystage;
+        private DisplayStage displaystage;
 
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace BelvoMex.SlideShow {
 
             // Set after reset(), which leaves the stage at fadingIn, so the first Update calls
             // displayNextSlide to pick slide 0 and its position.
-            displaystage = DipslayStage.starting;
+            displaystage = DisplayStage.starting;
 
         }
 
@@ -152,7 +152,7 @@ namespace BelvoMex.SlideShow {
             // frame, so the fade-in takes 30 frames.
             slideFadeInAlpha = 1f / (calnoNor.rn.Next(fadeInFramesMin, fadeInFramesMax) + 1); // the '+1' is to insure that the fade in/out values are[1,MAX] and not [0, MAX]
             slideFadeOutAlpha = 1f / (calnoNor.rn.Next(fadeOutFramesMin, fadeOutFramesMax) + 1);
-            displaystage = DipslayStage.fadingIn;
+            displaystage = DisplayStage.fadingIn;
         }
 
         public void addSlide(Texture2D tex) {
@@ -194,11 +194,11 @@ namespace BelvoMex.SlideShow {
         public void shuffleSlides() {
             // Each pass moves a random item from the front part to the end, working like a
             // Fisher-Yates shuffle, so every order is equally likely.
-            int randomNumer, swapDistance = slide.Count;
+            int randomNumber, swapDistance = slide.Count;
             while (swapDistance > 0) {
-                randomNumer = calnoNor.rn.Next(swapDistance);
-                slide.Add(slide[randomNumer]);
-                slide.RemoveAt(randomNumer);
+                randomNumber = calnoNor.rn.Next(swapDistance);
+                slide.Add(slide[randomNumber]);
+                slide.RemoveAt(randomNumber);
                 swapDistance = swapDistance - 1;
             }
         }
@@ -245,23 +245,23 @@ namespace BelvoMex.SlideShow {
 
         public override void Update(GameTime gameTime) {
             switch (displaystage) {
-                case DipslayStage.fadingIn:
+                case DisplayStage.fadingIn:
                     alpha += slideFadeInAlpha;
                     if (alpha >= 1f) {
                         alpha = 1f;
-                        displaystage = DipslayStage.displaying;
+                        displaystage = DisplayStage.displaying;
                     }
                     break;
 
-                case DipslayStage.displaying:
+                case DisplayStage.displaying:
                     displayFrame++;
                     // Strictly greater than, so a slide stays up for displayFrames+1 frames.
                     if (displayFrame > displayFrames) { // When a portion of time has passed
-                        displaystage = DipslayStage.fadingOut; // Fade out the display
+                        displaystage = DisplayStage.fadingOut; // Fade out the display
                     }
                     break;
 
-                case DipslayStage.fadingOut:
+                case DisplayStage.fadingOut:
                     alpha -= slideFadeOutAlpha;
                     if (alpha <= 0f) { // Once the alpha is low enough, show the next slide
                         alpha = 0f;
@@ -269,7 +269,7 @@ namespace BelvoMex.SlideShow {
                     }
                     break;
 
-                case DipslayStage.starting:
+                case DisplayStage.starting:
                     displayNextSlide();
                     break;
             }

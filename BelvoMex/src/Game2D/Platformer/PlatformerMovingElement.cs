@@ -66,36 +66,36 @@ namespace BelvoMex.Game2D.Platformer
             {
                 for (int g = 0; g < els; g++)
                 {
-                    PlatformerWorldElement per2 = el[g];
-                    if (per2.Enabled && per2 != this && !per2.destroying && per2.collidedSquare(this))
+                    PlatformerWorldElement other = el[g];
+                    if (other.Enabled && other != this && !other.destroying && other.collidedSquare(this))
                     {
                         // Only the first nonzero result is kept, so later overlaps in the same
                         // frame can still push but never replace the returned value.
-                        if (per2.gameObj2D.colResult != 0 && returnValue == 0)
+                        if (other.gameObj2D.colResult != 0 && returnValue == 0)
                         {
                             // A colResult of -777 only counts while the other element is visible.
-                            if (per2.gameObj2D.colResult != -777 || per2.Visible)
+                            if (other.gameObj2D.colResult != -777 || other.Visible)
                             {
-                                returnValue = per2.gameObj2D.colResult;
+                                returnValue = other.gameObj2D.colResult;
                                 elnum = g;
                             }
                         }
 
-                        if (per2.collisionType != CollisionType2D.none)
+                        if (other.collisionType != CollisionType2D.none)
                         {
                             // Player-only blockers are passed through by everything that is not a
                             // PlatformerPlayer.
-                            if (per2.collisionAffects != CollisionAffects.playerOnly || this is PlatformerPlayer)
+                            if (other.collisionAffects != CollisionAffects.playerOnly || this is PlatformerPlayer)
                             {
                                 // If putting Y back to last frame's value clears the overlap, the
                                 // vertical move caused it, so it is resolved on Y.
-                                if (!per2.collidedSquare(new Vector2(pos.X, oldpos.Y), gameObj2D.size))
+                                if (!other.collidedSquare(new Vector2(pos.X, oldpos.Y), gameObj2D.size))
                                 {
                                     //Collided Vertically
                                     //The falling thing
                                     if (pos.Y > oldpos.Y)
                                     {
-                                        pos.Y = per2.pos.Y - (gameObj2D.size.Y);
+                                        pos.Y = other.pos.Y - (gameObj2D.size.Y);
                                         //bounce off head (STOMP ON HEAD!!! ROAR!!!)
                                         if (bounce > 0 && dropSpeed > bounce + 1)
                                         {
@@ -105,35 +105,35 @@ namespace BelvoMex.Game2D.Platformer
                                         {
                                             landed = true;
                                             stopDropping();
-                                            pos.X += per2.conveyor;
+                                            pos.X += other.conveyor;
                                         }
                                     }
                                     else
                                     {
-                                        pos.Y = per2.pos.Y + (per2.gameObj2D.size.Y);
+                                        pos.Y = other.pos.Y + (other.gameObj2D.size.Y);
                                         hitCeiling = true;
                                         stopDropping();
                                     }
                                 }
-                                else if (!per2.collidedSquare(new Vector2(oldpos.X, pos.Y), gameObj2D.size))
+                                else if (!other.collidedSquare(new Vector2(oldpos.X, pos.Y), gameObj2D.size))
                                 {
                                     //Collided Horizontally
                                     if (pos.X > oldpos.X)
                                     {
-                                        pos.X = per2.pos.X - (gameObj2D.size.X);
+                                        pos.X = other.pos.X - (gameObj2D.size.X);
                                     }
                                     else
                                     {
-                                        pos.X = per2.pos.X + (per2.gameObj2D.size.X);
+                                        pos.X = other.pos.X + (other.gameObj2D.size.X);
                                     }
                                 }
                                 else
                                 {
                                     //Collided assuming downward
-                                    pos.Y = per2.pos.Y - (gameObj2D.size.Y);
+                                    pos.Y = other.pos.Y - (gameObj2D.size.Y);
                                     landed = true;
                                     stopDropping();
-                                    pos.X += per2.conveyor;
+                                    pos.X += other.conveyor;
                                 }
                             }
                         }
