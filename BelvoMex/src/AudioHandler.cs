@@ -88,16 +88,12 @@ namespace BelvoMex
             this.defaultDisabled = defaultDisabled;
             this.musicVolume = musicVolume;
             this.defaultVolume = defaultVolume;
-            float localmusic, localdefault;
-
-            // enforce enable/disable according to musicDisabled and defaultDisabled
-            localmusic = (musicDisabled ? 0 : musicVolume);
-            localdefault = (defaultDisabled ? 0 : defaultVolume);
 
             if (soundEnabled)
             {
-                category_Music.SetVolume(localmusic);
-                category_Default.SetVolume(localdefault);
+                // enforce enable/disable according to musicDisabled and defaultDisabled
+                category_Music.SetVolume(musicDisabled ? 0 : musicVolume);
+                category_Default.SetVolume(defaultDisabled ? 0 : defaultVolume);
             }
         }
 

@@ -70,12 +70,12 @@ namespace BelvoMex
                 // the current alpha.
                 if (Exiting) {
                     // Exit Scene with Fade
-                    calnoNor.alphaBatch.Draw(fadeFilter, calnoNor.fullScreenRectangle, new Color(1f, 1f, 1f) * fadeInAlpha);
+                    calnoNor.alphaBatch.Draw(fadeFilter, calnoNor.fullScreenRectangle, Color.White * fadeInAlpha);
                     fadeInAlpha += fadeInSpeed;
                     if (fadeInAlpha >= 1) { fadeInAlpha = 1; base.Exit(); }                 
                 } else if (stillCatchingUp) {
                     // Scene Start, not loading, but catching up -- Fade In!
-                    calnoNor.alphaBatch.Draw(fadeFilter, calnoNor.fullScreenRectangle, new Color(1f, 1f, 1f) * fadeInAlpha);
+                    calnoNor.alphaBatch.Draw(fadeFilter, calnoNor.fullScreenRectangle, Color.White * fadeInAlpha);
                     fadeInAlpha -= fadeInSpeed;
                     if (fadeInAlpha <= 0) { fadeInAlpha = 0; stillCatchingUp = false; }
                 }

@@ -182,9 +182,7 @@ namespace BelvoMex
             }
             else
             {
-                Vector2 x = docTextureOffset[docTextureOffset.Count-1];
-                Vector2 y = new Vector2(0, docTexture[docTextureOffset.Count-1].Height);
-                docTextureOffset.Add(x + y);
+                docTextureOffset.Add(docTextureOffset[docTextureOffset.Count-1] + new Vector2(0, docTexture[docTextureOffset.Count-1].Height));
                 
             }
 

@@ -125,9 +125,7 @@ namespace BelvoMex.Game2D
         public void addTexture(CalnoNorGame game, string texname, bool randomstarttexture)
         {
             this.randomstarttexture = randomstarttexture;
-            Texture2D loadedtex;
-            loadedtex = game.Content.Load<Texture2D>(texname);
-            tex.Add(loadedtex);
+            tex.Add(game.Content.Load<Texture2D>(texname));
         }
         public void addTexture(CalnoNorGame game, string texname)
         {
@@ -267,7 +265,7 @@ namespace BelvoMex.Game2D
                             // Label positions are scaled by both axes, but MeasureString is taken
                             // in logical units before scaling.
                             spriteBatch.DrawString(labelFont, label, new Vector2(
-                                (float)(vpos.X - labelFont.MeasureString(label).X * 0.5f) * calnoNor.screenScalerLogicalToPhysical.X,
+                                (vpos.X - labelFont.MeasureString(label).X * 0.5f) * calnoNor.screenScalerLogicalToPhysical.X,
                                 vpos.Y * calnoNor.screenScalerLogicalToPhysical.Y), el.color, 0,
                                 Vector2.Zero, calnoNor.screenScalerLogicalToPhysical.X, SpriteEffects.None, 0);
                             break;
@@ -275,7 +273,7 @@ namespace BelvoMex.Game2D
                     case TextJustify.right:
                         {
                             spriteBatch.DrawString(labelFont, label, new Vector2(
-                                (float)(vpos.X - labelFont.MeasureString(label).X) * calnoNor.screenScalerLogicalToPhysical.X,
+                                (vpos.X - labelFont.MeasureString(label).X) * calnoNor.screenScalerLogicalToPhysical.X,
                                 vpos.Y * calnoNor.screenScalerLogicalToPhysical.Y), el.color, 0,
                                 Vector2.Zero, calnoNor.screenScalerLogicalToPhysical.X, SpriteEffects.None, 0);
                             break;

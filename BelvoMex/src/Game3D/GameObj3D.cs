@@ -100,8 +100,7 @@ namespace BelvoMex.Game3D
         public void addModel(CalnoNorGame game, string modelname, bool randomstartmodel)
         {
             this.randomstartmodel = randomstartmodel;
-            Model local_model = game.Content.Load<Model>(modelname);
-            this.model.Add(local_model);
+            this.model.Add(game.Content.Load<Model>(modelname));
         }
 
         public void addModel(CalnoNorGame game, string modelname)
@@ -127,7 +126,7 @@ namespace BelvoMex.Game3D
         {
             for (int i = 0; i < h.Length; i += 3)
             {
-                hitPoint.Add(new Vector3((float)h[i], (float)h[i + 1], (float)h[i + 2]));
+                hitPoint.Add(new Vector3(h[i], h[i + 1], h[i + 2]));
             }
         }
 
@@ -195,8 +194,7 @@ namespace BelvoMex.Game3D
         {
             // Skips drawing when the object, raised by its size, is still below the camera's
             // target in Y.
-            Vector3 lookat = pos - cam.lookTo;
-            if ((lookat + size).Y < 0)
+            if ((pos - cam.lookTo + size).Y < 0)
                 return;
 
 

@@ -97,10 +97,7 @@ namespace BelvoMex.Game3D.Particles
         	// rawSpeed.
         	direction = toRadians((float)(rn.NextDouble() * (maxDirection-minDirection)) + minDirection);
         	rawSpeed = (float)(rn.NextDouble() * (maxSpeed-minSpeed) + minSpeed);
-        	float x = (float)Math.Sin(direction);
-        	float y = -(float)Math.Cos(direction);
-        	float z = 1f;
-        	speed = new Vector3(rawSpeed * x, rawSpeed * y, rawSpeed * z);
+        	speed = new Vector3(rawSpeed * (float)Math.Sin(direction), rawSpeed * -(float)Math.Cos(direction), rawSpeed);
         	//
         	
 			

@@ -241,12 +241,12 @@ namespace BelvoMex.Game3D.Particles
         
         public void setEmitterOffset(int x, int y, int z)
         {
-        	emitterOffset =  new Vector3((float)x, (float)y, (float)z);
+        	emitterOffset =  new Vector3(x, y, z);
         }
         
         public void setEmitterSize(int x, int y, int z)
         {
-        	emitterSize =  new Vector3((float)x, (float)y, (float)z);
+        	emitterSize =  new Vector3(x, y, z);
         }
 
         public void setTrails(float trailAlpha, float trailFade, int mult, int trailDelay)
