@@ -139,25 +139,25 @@ namespace DalneLor {
             }
         }
 
-        private void drawDifficultyStrings(string diffString, int[] strigNum) {
+        private void drawDifficultyStrings(string diffString, int[] stringNum) {
             // The text follows the panel's slide offset and fades with its alpha, so it moves with
             // the panel.
             int strY = 180 + (int)popup.moveOffsetCurrent.Y;
             centerString(calnoNor.gameFont[0], "Difficulty Level: " + diffString, new Vector2(640, strY), Color.White * popup.alpha);
             strY += 32;
-            centerString(calnoNor.gameFont[0], fireModeString[strigNum[0]], new Vector2(640, strY), Color.White * popup.alpha);
+            centerString(calnoNor.gameFont[0], fireModeString[stringNum[0]], new Vector2(640, strY), Color.White * popup.alpha);
             strY += 27;
-            centerString(calnoNor.gameFont[0], safetyNetString[strigNum[1]], new Vector2(640, strY), Color.White * popup.alpha);
+            centerString(calnoNor.gameFont[0], safetyNetString[stringNum[1]], new Vector2(640, strY), Color.White * popup.alpha);
             strY += 27;
-            centerString(calnoNor.gameFont[0], vanishingPlatformString[strigNum[2]], new Vector2(640, strY), Color.White * popup.alpha);
+            centerString(calnoNor.gameFont[0], vanishingPlatformString[stringNum[2]], new Vector2(640, strY), Color.White * popup.alpha);
             strY += 27;
-            centerString(calnoNor.gameFont[0], shockwaveString[strigNum[3]], new Vector2(640, strY), Color.White * popup.alpha);
+            centerString(calnoNor.gameFont[0], shockwaveString[stringNum[3]], new Vector2(640, strY), Color.White * popup.alpha);
             strY += 27;
-            centerString(calnoNor.gameFont[0], damageString[strigNum[4]], new Vector2(640, strY), Color.White * popup.alpha);
+            centerString(calnoNor.gameFont[0], damageString[stringNum[4]], new Vector2(640, strY), Color.White * popup.alpha);
             strY += 27;
-            centerString(calnoNor.gameFont[0], shipSpeedString[strigNum[5]], new Vector2(640, strY), Color.White * popup.alpha);
+            centerString(calnoNor.gameFont[0], shipSpeedString[stringNum[5]], new Vector2(640, strY), Color.White * popup.alpha);
             strY += 27;
-            centerString(calnoNor.gameFont[0], healthRegenerationString[strigNum[6]], new Vector2(640, strY), Color.White * popup.alpha);
+            centerString(calnoNor.gameFont[0], healthRegenerationString[stringNum[6]], new Vector2(640, strY), Color.White * popup.alpha);
             strY += 27;
         }
 

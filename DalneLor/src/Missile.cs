@@ -8,7 +8,7 @@ using BelvoMex.Game2D.Platformer;
 namespace DalneLor {
     /// <summary>
     /// A missile shot with up to two drone copies beside it. Visible covers the centre shot;
-    /// Visible2[0] and Visible2[1] cover the left and right drone shots, which share this position
+    /// copyVisible[0] and copyVisible[1] cover the left and right drone shots, which share this position
     /// plus or minus droneOffset.
     /// </summary>
     public class Missile : Weapon {
@@ -27,13 +27,13 @@ namespace DalneLor {
         /// </summary>
         public override bool collidedSquare(Vector2 otherElPos, Vector2 otherElSize) {
             bool colTest = Visible && gameObj2D.collidedSquare(this.pos, otherElPos, otherElSize);
-            bool colTest2 = Visible2[0] && gameObj2D.collidedSquare(this.pos - droneOffset, otherElPos, otherElSize);
-            bool colTest3 = Visible2[1] && gameObj2D.collidedSquare(this.pos + droneOffset, otherElPos, otherElSize);
+            bool colTest2 = copyVisible[0] && gameObj2D.collidedSquare(this.pos - droneOffset, otherElPos, otherElSize);
+            bool colTest3 = copyVisible[1] && gameObj2D.collidedSquare(this.pos + droneOffset, otherElPos, otherElSize);
             if (colTest) Visible = false;
-            if (colTest2) Visible2[0] = false;
-            if (colTest3) Visible2[1] = false;
+            if (colTest2) copyVisible[0] = false;
+            if (colTest3) copyVisible[1] = false;
             // The whole missile is hidden only once all three shots are spent.
-            if ((!Visible && !Visible2[0] && !Visible2[1])) Hide();
+            if ((!Visible && !copyVisible[0] && !copyVisible[1])) Hide();
             if (colTest || colTest2) return true;
             return (colTest3);
         }
@@ -45,8 +45,8 @@ namespace DalneLor {
         public override void Update(PlatformerPlayer player_el) {
             pos.Y -= speed.Y;
             if (pos.Y < player_el.pos.Y - 800) {
-                Visible2[0] = false;
-                Visible2[1] = false;
+                copyVisible[0] = false;
+                copyVisible[1] = false;
                 Hide();
             }
             base.Update(player_el);
@@ -59,9 +59,9 @@ namespace DalneLor {
         /// </summary>
         public override void Draw(Vector2 cam) {
             bool centreVisible = Visible;
-            Visible = Visible2[0];
+            Visible = copyVisible[0];
             base.Draw(cam + droneOffset);
-            Visible = Visible2[1];
+            Visible = copyVisible[1];
             base.Draw(cam - droneOffset);
             Visible = centreVisible;
             base.Draw(cam);

@@ -26,8 +26,8 @@ namespace DalneLor
             : base(game, gameObj2D, pos)
         {
             // Only copies 0 and 1 start visible. Copies 2 and 3 depend on flags set elsewhere.
-            Visible2[0] = true;
-            Visible2[1] = true;
+            copyVisible[0] = true;
+            copyVisible[1] = true;
             scatterOffset1 = new Vector2(0, 0);
             scatterOffset2 = new Vector2(0, 0);
             scatterOffset3 = new Vector2(0, 0);
@@ -60,25 +60,25 @@ namespace DalneLor
         {
             bool otherColRes = Visible? gameObj2D.collidedSquare(pos, otherElPos, otherElSize) :false;
 
-            bool otherColRes2 = Visible2[0] ? gameObj2D.collidedSquare(pos + scatterOffset1, otherElPos, otherElSize) : false;
-            bool otherColRes3 = Visible2[1] ? gameObj2D.collidedSquare(pos - scatterOffset2, otherElPos, otherElSize) : false;
-            bool otherColRes4 = Visible2[2] ? gameObj2D.collidedSquare(pos + scatterOffset3, otherElPos, otherElSize) : false;
-            bool otherColRes5 = Visible2[3] ? gameObj2D.collidedSquare(pos - scatterOffset4, otherElPos, otherElSize) : false;
+            bool otherColRes2 = copyVisible[0] ? gameObj2D.collidedSquare(pos + scatterOffset1, otherElPos, otherElSize) : false;
+            bool otherColRes3 = copyVisible[1] ? gameObj2D.collidedSquare(pos - scatterOffset2, otherElPos, otherElSize) : false;
+            bool otherColRes4 = copyVisible[2] ? gameObj2D.collidedSquare(pos + scatterOffset3, otherElPos, otherElSize) : false;
+            bool otherColRes5 = copyVisible[3] ? gameObj2D.collidedSquare(pos - scatterOffset4, otherElPos, otherElSize) : false;
 
             
 
             if (otherColRes)
                 Visible = false;
             if (otherColRes2)
-                Visible2[0] = false;
+                copyVisible[0] = false;
             if (otherColRes3)
-                Visible2[1] = false;
+                copyVisible[1] = false;
             if (otherColRes4)
-                Visible2[2] = false;
+                copyVisible[2] = false;
             if (otherColRes5)
-                Visible2[3] = false;
+                copyVisible[3] = false;
             // The whole shot is hidden only when the main body and all four copies are gone.
-            if (!Visible && !Visible2[0] && !Visible2[1] && !Visible2[2] && !Visible2[3])
+            if (!Visible && !copyVisible[0] && !copyVisible[1] && !copyVisible[2] && !copyVisible[3])
                 Hide();
 
             if (otherColRes || otherColRes2 || otherColRes3 || otherColRes4)
@@ -93,10 +93,10 @@ namespace DalneLor
             // A shot more than 800 px above the player is removed, copies and all.
             if (pos.Y < player_el.pos.Y - 800f)
             {
-                Visible2[0] = false;
-                Visible2[1] = false;
-                Visible2[2] = false;
-                Visible2[3] = false;
+                copyVisible[0] = false;
+                copyVisible[1] = false;
+                copyVisible[2] = false;
+                copyVisible[3] = false;
                 Hide();
             }
 
@@ -112,13 +112,13 @@ namespace DalneLor
         public sealed override void Draw(Vector2 cam)
         {
             SpriteBatch sb = additive ? calnoNor.additiveBatch : calnoNor.alphaBatch;
-            if (Visible2[0])
+            if (copyVisible[0])
                 gameObj2D.Draw(sb, this, pos + scatterOffset1, cam);
-            if (Visible2[1])
+            if (copyVisible[1])
                 gameObj2D.Draw(sb, this, pos - scatterOffset2, cam);
-            if (Visible2[2])
+            if (copyVisible[2])
                 gameObj2D.Draw(sb, this, pos + scatterOffset3, cam);
-            if (Visible2[3])
+            if (copyVisible[3])
                 gameObj2D.Draw(sb, this, pos - scatterOffset4, cam);
             base.Draw(cam);
         }

@@ -1219,8 +1219,8 @@ namespace DalneLor
                         // overwrites the oldest slot whether or not that shot is still flying.
                         weapon[nextMissile] =
                             new Missile(calnoNor, missileObj, (player_el.pos + new Vector2(16f, -12f)));
-                        weapon[nextMissile].Visible2[0] = DroneLeft.Visible && !DroneLeft.destroying;
-                        weapon[nextMissile].Visible2[1] = DroneRight.Visible && !DroneRight.destroying;
+                        weapon[nextMissile].copyVisible[0] = DroneLeft.Visible && !DroneLeft.destroying;
+                        weapon[nextMissile].copyVisible[1] = DroneRight.Visible && !DroneRight.destroying;
                         weapon[nextMissile].scoreMult = scoreMult;
                         nextMissile++;
                         if (nextMissile == maxMissiles)
@@ -1245,8 +1245,8 @@ namespace DalneLor
                                         new MultiShot(calnoNor, multiShotObj, (player_el.pos + new Vector2(16f, -12f)));
                                     if (multi5shot)
                                     {
-                                        weapon[nextMissile].Visible2[2] = true;
-                                        weapon[nextMissile].Visible2[3] = true;
+                                        weapon[nextMissile].copyVisible[2] = true;
+                                        weapon[nextMissile].copyVisible[3] = true;
                                     }
                                     multiShotCount--;
                                     // When multishot runs out, the weapon switches straight to the
@@ -1513,7 +1513,7 @@ namespace DalneLor
         public override void Draw(GameTime gameTime)
         {           
             // All world drawing uses the player camera plus the stick offset and screen shake.
-            Vector2 camMove = cam + customCam + shakerCam;
+            Vector2 renderCam = cam + customCam + shakerCam;
             if (!stillLoading)
             {
                 if (permanentVis != null)
@@ -1548,10 +1548,10 @@ namespace DalneLor
                     for (int i = 0; i > highestPlatformElement; i -= (int)scoreMultInterval)
                     {
                         calnoNor.alphaBatch.Draw(scoringMarker,
-                            calnoNor.screenRectangle(new Vector2(160f, i - camMove.Y - 32f), scoringMarker), Color.White);
+                            calnoNor.screenRectangle(new Vector2(160f, i - renderCam.Y - 32f), scoringMarker), Color.White);
                         calnoNor.alphaBatch.DrawString(calnoNor.mainFont,
                             (xMul) + "x",
-                            new Vector2(175f, i - camMove.Y - 42f) * calnoNor.screenScalerLogicalToPhysical,
+                            new Vector2(175f, i - renderCam.Y - 42f) * calnoNor.screenScalerLogicalToPhysical,
                             Color.White, 0f, Vector2.Zero, calnoNor.screenScalerLogicalToPhysical.X, SpriteEffects.None, 0f);
                         xMul += .5f;
                     }
@@ -1563,19 +1563,19 @@ namespace DalneLor
 
                 if (DroneLeft.Visible)
                 {
-                    DroneLeft.Draw(camMove);
+                    DroneLeft.Draw(renderCam);
                 }
                 if (DroneRight.Visible)
                 {
-                    DroneRight.Draw(camMove);
+                    DroneRight.Draw(renderCam);
                 }
                 if (Shield.Visible)
                 {
-                    Shield.Draw(camMove);
+                    Shield.Draw(renderCam);
                 }
                 for (int w = 0; w < maxMissiles; w++)
                 {
-                    weapon[w].Draw(camMove);
+                    weapon[w].Draw(renderCam);
                     if (weapon[w] is Laser)
                     {
                         if (weapon[w].Visible)
@@ -1599,7 +1599,7 @@ namespace DalneLor
 
                 for (int i = 0; i < enemyArmada.Count; i++)
                 {
-                    enemyArmada[i].Draw(gameTime, camMove);
+                    enemyArmada[i].Draw(gameTime, renderCam);
                 }
 
                 #endregion
@@ -1665,7 +1665,7 @@ namespace DalneLor
 
                 if (shockwaveVisible)
                 {
-                    Vector2 shockwaveDrawPos = shockwavePos - camMove - new Vector2((float)shockwaveTex.Width, (float)shockwaveTex.Height) * shockwaveScale * 0.5f;
+                    Vector2 shockwaveDrawPos = shockwavePos - renderCam - new Vector2((float)shockwaveTex.Width, (float)shockwaveTex.Height) * shockwaveScale * 0.5f;
                     calnoNor.alphaBatch.Draw(shockwaveTex,
                         calnoNor.screenRectangle(shockwaveDrawPos, shockwaveTex.Width * shockwaveScale,
                             shockwaveTex.Height * shockwaveScale), Color.White);

@@ -36,7 +36,7 @@ namespace DalneLor
         /// levelNum follows the switch in loadLevel: 1 to 3 are the trial levels, 4 to 10 the full
         /// game (4 is a slideshow in trial mode), and anything else ends the scene.
         /// </summary>
-        public PlayGame(CalnoNorGame game, bool loadNewGame, int gameSlotNum, int practiceLevelNum)
+        public PlayGame(CalnoNorGame game, bool loadSavedGame, int gameSlotNum, int practiceLevelNum)
             : base(game, null)
         {
             IxDrake = (IAISGame)game;
@@ -51,7 +51,7 @@ namespace DalneLor
 
             calnoNor.player[0].Reset();
             levelLoaded = false;
-            if (loadNewGame)
+            if (loadSavedGame)
             {
                 // A loaded slot sets levelNum and the carried shield, drone and flag state, so the
                 // choices below never run.

@@ -42,12 +42,12 @@ namespace DalneLor
             moveset.Add(new List<Vector2> { });
             movetoset.Add(new List<Vector2> { });
             //the dropping to the bottom and back up
-            float[] movex = new float[] { -1f, -2f, 0f, 8f, 1302f, -804f, -8f, 0f };
-            float[] movey = new float[] { -22f, -44f, -22f, 804f, 1280f, 0f, 0f, 0f };
-            for (int i = 0; i < movex.Length; i += 2)
+            float[] s = new float[] { -1f, -2f, 0f, 8f, 1302f, -804f, -8f, 0f };
+            float[] d = new float[] { -22f, -44f, -22f, 804f, 1280f, 0f, 0f, 0f };
+            for (int i = 0; i < s.Length; i += 2)
             {
-                addMove(1, movex[i], movex[i + 1]);
-                addMoveTo(1, movey[i], movey[i + 1]);
+                addMove(1, s[i], s[i + 1]);
+                addMoveTo(1, d[i], d[i + 1]);
             }
             currentmoveset = 0;
             setMoveSet(0);

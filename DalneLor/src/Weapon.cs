@@ -14,20 +14,20 @@ namespace DalneLor
 
     public class Weapon : GameElement2D
     {
-        public bool[] Visible2;
+        public bool[] copyVisible;
         public float scoreMult;
         public Vector2 speed;
         public int shipsHit;
         public bool hasShaken;
 
         /// <summary>
-        /// Visible2 has ten flags, one per index; scoreMult starts at 1 and no ships have been hit
+        /// copyVisible has ten flags, one per index; scoreMult starts at 1 and no ships have been hit
         /// yet.
         /// </summary>
         public Weapon(CalnoNorGame game, GameObj2D gameObj2D, Vector2 pos)
             : base(game, gameObj2D, pos)
         {
-            Visible2 = new bool[10];
+            copyVisible = new bool[10];
             scoreMult = 1f;
             shipsHit = 0;
         }

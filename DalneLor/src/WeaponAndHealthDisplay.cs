@@ -178,19 +178,19 @@ namespace DalneLor
 
                 // Below difficulty 3, each ammo unit is drawn at a quarter width so larger counts
                 // still fit.
-                float boomerDifficultyFactor = calnoNor.player[0].diff < 3 ? 0.25f : 1f;
+                float ammoDifficultyFactor = calnoNor.player[0].diff < 3 ? 0.25f : 1f;
 
                 if (weaponType == WeaponType.MultiShot)
                 {
                     for (int i=0; i<multiCount; i++)
-                    calnoNor.alphaBatch.Draw(missileBar, calnoNor.screenRectangle(new Vector2(478 - i * 16 * boomerDifficultyFactor + pos, 81), missileBar), Color.White * 0.6f);
+                    calnoNor.alphaBatch.Draw(missileBar, calnoNor.screenRectangle(new Vector2(478 - i * 16 * ammoDifficultyFactor + pos, 81), missileBar), Color.White * 0.6f);
                 }
                 else
                 if (weaponType==WeaponType.Laser)
                 {
                     // The laser bar grows leftward from x 478; with a factor of 1 and 20 units it
                     // is 100 wide.
-                    calnoNor.alphaBatch.Draw(laserBar, calnoNor.screenRectangle(478 - laserCount * 5 * boomerDifficultyFactor + pos, 81, laserCount * 5 * boomerDifficultyFactor, 16), Color.White * 0.6f);
+                    calnoNor.alphaBatch.Draw(laserBar, calnoNor.screenRectangle(478 - laserCount * 5 * ammoDifficultyFactor + pos, 81, laserCount * 5 * ammoDifficultyFactor, 16), Color.White * 0.6f);
                 }
                 else
                 if (weaponType == WeaponType.BigBoomer)
