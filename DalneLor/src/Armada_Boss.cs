@@ -325,7 +325,7 @@ namespace DalneLor
                     isSlamming = false;
                     isReturning = true;
 
-                    ((PlayLevel2D)lev).ShakeScreen();
+                    lev.ShakeScreen();
                     calnoNor.audioHandler.PlayGameSound(lev.snd_explosion);
                 }
                 // While slamming or returning, this returns early, so the mesh, the death check

@@ -320,7 +320,7 @@ namespace DalneLor
             {
                 this.bombDelay = 200;
             }
-            Vector2 zero = Vector2.Zero;
+            Vector2 bombPos = Vector2.Zero;
             this.bombDelayCount++;
             // The counter resets even if the chosen ship is being destroyed, in which case that
             // turn's drop is skipped.
@@ -334,17 +334,16 @@ namespace DalneLor
                     {
                         // The bomb starts at the bottom centre of the chosen ship, in world space
                         // (armada position plus the ship's local position).
-                        zero = this.pos + this.enemyShip[index].pos + new Vector2(this.enemyShip[index].gameObj2D.size.X * 0.5f, this.enemyShip[index].gameObj2D.size.Y);
+                        bombPos = this.pos + this.enemyShip[index].pos + new Vector2(this.enemyShip[index].gameObj2D.size.X * 0.5f, this.enemyShip[index].gameObj2D.size.Y);
                     }
                 }
             }
-            return zero;
+            return bombPos;
         }
 
         public void UpdateBombs(Vector2 cam)
         {
-            Vector2 bombPos = Vector2.Zero;
-            bombPos = this.DropNextBomb();
+            Vector2 bombPos = this.DropNextBomb();
             if (bombPos != Vector2.Zero)
             {
                 this.bomb[this.nextbomb].pos = bombPos;
@@ -363,8 +362,7 @@ namespace DalneLor
                 if (this.bomb[i].Enabled)
                 {
                     this.bomb[i].Update();
-                    Bomb bomb2 = this.bomb[i];
-                    bomb2.pos.Y += this.bomb[i].speed;
+                    this.bomb[i].pos.Y += this.bomb[i].speed;
                     // A bomb is released once it falls 720 below the camera top.
                     if (this.bomb[i].pos.Y > (cam.Y + 720f))
                     {
@@ -383,8 +381,7 @@ namespace DalneLor
                     // Homers steer toward the player's x in the armada's local space.
                     if (this.enemyShip[i] is Ship_Homer)
                     {
-                        Ship_Homer target = (Ship_Homer)this.enemyShip[i];
-                        target.Update(playerEl.pos.X - this.pos.X);
+                        ((Ship_Homer)this.enemyShip[i]).Update(playerEl.pos.X - this.pos.X);
                     }
                     else
                     {

@@ -77,7 +77,7 @@ namespace DalneLor
 
             // A screen change happens only when the active scene reports Exited, so each branch
             // below tears down the finished screen and installs exactly one successor.
-            if(((XDrawableGameComponent)gameStateInfo.activeScene).Exited) 
+            if(gameStateInfo.activeScene.Exited) 
             {
                 if(gameStateInfo.activeScene == playGame) 
                 {
@@ -128,7 +128,7 @@ namespace DalneLor
                 {
                     // The menu reference is kept in a local because the field is cleared next, but
                     // the exit flags still have to be read from the disposed screen.
-                    MenuScreens tmpScreen = (MenuScreens) menuScreen;
+                    MenuScreens tmpScreen = menuScreen;
                     Components.Remove(menuScreen);
                     tmpScreen.Dispose();
                     menuScreen = null;

@@ -360,7 +360,7 @@ namespace DalneLor
                 delaycount ++;
                 // Alpha rises from 0 to about 1 over the delay; at 151 updates it passes 1 just
                 // before the reset.
-                alpha = delaycount / 150f;
+                alpha = delaycount / delay;
                 color = new Color(1, 1, 1, alpha);
                 if (delaycount > delay)
                 {
